@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SmokeScript : MonoBehaviour
+{
+    public int ID;
+
+    void Start()
+    {
+        GetComponent<Animator>().SetTrigger("Idle"+(ID+1));
+    }
+}
