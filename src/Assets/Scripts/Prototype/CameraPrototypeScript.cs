@@ -86,7 +86,7 @@ public class CameraPrototypeScript : MonoBehaviour {
     void FixedUpdate()
     {
         // Minimum and max distance
-        if (isRun)
+        if (isRun && manager)
         {
             if (transform.position.x - manager.CurrPlayer.GetComponent<PlayerPrototypeScript>().transform.position.x > 0.1f)
             {

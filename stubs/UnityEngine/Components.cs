@@ -1,0 +1,121 @@
+// Stands in for Unity's built-in components and assets. Nothing is drawn or heard: each keeps its state
+// (triggers, colours, volumes, materials) so that the scripts and the host can read it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	/// <summary>A blank placeholder asset with a name.</summary>
+	public class Material : Object
+	{
+		public Material(string name) { this.name = name; }
+	}
+
+	/// <summary>A blank placeholder asset with a name.</summary>
+	public class Sprite : Object
+	{
+		public Sprite(string name) { this.name = name; }
+	}
+
+	/// <summary>A blank placeholder asset with a name.</summary>
+	public class AudioClip : Object
+	{
+		public AudioClip(string name) { this.name = name; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material;
+	}
+
+	public class SkinnedMeshRenderer : Renderer { }
+
+	public class SpriteRenderer : Renderer
+	{
+		public Sprite sprite;
+		public Color color = Color.white;
+	}
+
+	public class LineRenderer : Renderer
+	{
+		readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
+
+		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public Vector3 GetPosition(int index) { return positions.TryGetValue(index, out Vector3 p) ? p : new Vector3(); }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = string.Empty;
+		public Color color = Color.white;
+	}
+
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+	}
+
+	public class Animator : Behaviour
+	{
+		readonly HashSet<string> triggers = new HashSet<string>();
+		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+
+		/// <summary>The last trigger set and how many were set, for the host to show.</summary>
+		public string LastTrigger { get; private set; }
+		public int TriggerCount { get; private set; }
+
+		public void SetTrigger(string name) { triggers.Add(name); LastTrigger = name; TriggerCount++; }
+		public void ResetTrigger(string name) { triggers.Remove(name); }
+		public bool GetTrigger(string name) { return triggers.Contains(name); }
+		public void SetBool(string name, bool value) { bools[name] = value; }
+		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public float volume = 1f;
+		public AudioClip clip;
+		public bool loop;
+		public bool isPlaying { get; private set; }
+
+		public void Play() { isPlaying = true; }
+		public void Pause() { isPlaying = false; }
+		public void Stop() { isPlaying = false; }
+		// A placeholder clip has no length: the shot is over as soon as it starts.
+		public void PlayOneShot(AudioClip shot) { }
+	}
+
+	public class AudioListener : Behaviour { }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = new Vector3(1f, 1f, 1f);
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 offset;
+		public Vector2 size = new Vector2(1f, 1f);
+	}
+
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public bool isKinematic;
+		public float gravityScale;
+	}
+}

@@ -1,0 +1,52 @@
+// Plays the game through the host, as a player would, for the tests: each test gets a fresh engine and save file.
+using System;
+using System.IO;
+using DreamLife.Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DreamLife.Tests
+{
+	public sealed class Play : IDisposable
+	{
+		readonly StringWriter output = new StringWriter();
+		readonly Host.Host host;
+		public readonly string Prefs;
+
+		public Play(string prefs = null)
+		{
+			Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "dreamlife-" + Guid.NewGuid().ToString("N") + ".prefs");
+			host = new Host.Host(output, Prefs);
+			host.Start();
+		}
+
+		/// <summary>Runs host commands, one a line; returns what the host printed for them.</summary>
+		public string Do(string commands)
+		{
+			int from = output.GetStringBuilder().Length;
+			foreach (string line in commands.Split('\n')) host.Execute(line);
+			return output.ToString().Substring(from);
+		}
+
+		public object Get(string path)
+		{
+			return Host.Host.Get(path);
+		}
+
+		public string Output { get { return output.ToString(); } }
+
+		/// <summary>The same save, played again from the start.</summary>
+		public Play Restart()
+		{
+			host.Stop();
+			return new Play(Prefs);
+		}
+
+		public void Dispose()
+		{
+			host.Stop();
+			Assert.DoesNotContain("exception", output.ToString());
+		}
+	}
+}
