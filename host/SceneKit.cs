@@ -49,7 +49,8 @@ namespace DreamLife.Host
 			return go;
 		}
 
-		/// <summary>Adds a component; a game script's empty public fields get placeholders ("Field:length" sets an array's length).</summary>
+		/// <summary>Adds a component; a game script's empty public fields get placeholders ("Field:length" sets an array's
+		/// length, "-Field" leaves a field empty, as a scene without that part does).</summary>
 		static T Add<T>(GameObject go, params string[] arrayLengths) where T : Component, new()
 		{
 			T c = go.AddComponent<T>();
@@ -59,10 +60,10 @@ namespace DreamLife.Host
 
 		static void Fill(Component script, string[] arrayLengths)
 		{
-			Dictionary<string, int> lengths = arrayLengths.Select(s => s.Split(':')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			Dictionary<string, int> lengths = arrayLengths.Where(s => s.Contains(':')).Select(s => s.Split(':')).ToDictionary(p => p[0], p => int.Parse(p[1]));
 			foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (f.DeclaringType.Assembly != Game) continue;
+				if (f.DeclaringType.Assembly != Game || arrayLengths.Contains("-" + f.Name)) continue;
 				object value = f.GetValue(script);
 				if (f.FieldType.IsArray)
 				{

@@ -21,6 +21,24 @@ namespace DreamLife.Tests
 			host.Start();
 		}
 
+		/// <summary>Starts on a save made of these PlayerPrefs values (the rest keep DatabaseManager.OnLoad's
+		/// defaults) and continues it from the main menu.</summary>
+		public static Play Continue(params (string key, object value)[] save)
+		{
+			string prefs = Path.Combine(Path.GetTempPath(), "dreamlife-" + Guid.NewGuid().ToString("N") + ".prefs");
+			UnityEngine.PlayerPrefs.FilePath = prefs;
+			foreach (var (key, value) in save)
+			{
+				if (value is int i) UnityEngine.PlayerPrefs.SetInt(key, i);
+				else if (value is float f) UnityEngine.PlayerPrefs.SetFloat(key, f);
+				else UnityEngine.PlayerPrefs.SetString(key, (string)value);
+			}
+			UnityEngine.PlayerPrefs.Save();
+			Play play = new Play(prefs);
+			play.Do("wait 8\npress ClickContinueGameBtn\nwait 2");
+			return play;
+		}
+
 		/// <summary>Runs host commands, one a line; returns what the host printed for them.</summary>
 		public string Do(string commands)
 		{

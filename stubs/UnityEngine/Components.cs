@@ -112,6 +112,12 @@ namespace UnityEngine
 		public Vector2 size = new Vector2(1f, 1f);
 	}
 
+	/// <summary>A body that static solid (non-trigger, no body of their own) colliders stop: the loop pushes it back out along x.</summary>
+	public class Rigidbody : Component
+	{
+		public bool isKinematic;
+	}
+
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;

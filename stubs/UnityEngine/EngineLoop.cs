@@ -346,7 +346,7 @@ namespace UnityEngine
 		static bool Overlap(Component a, Component b)
 		{
 			Rect ra = Bounds(a), rb = Bounds(b);
-			return ra.xMin <= rb.xMax && rb.xMin <= ra.xMax && ra.yMin <= rb.yMax && rb.yMin <= ra.yMax;
+			return ra.xMin < rb.xMax && rb.xMin < ra.xMax && ra.yMin < rb.yMax && rb.yMin < ra.yMax;
 		}
 
 		static bool IsTrigger(Component c)
@@ -360,6 +360,13 @@ namespace UnityEngine
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * Time.deltaTime);
 
 			List<Component> live = colliders.Where(Live).ToList();
+			foreach (Collider body in live.OfType<Collider>().Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() != null))
+				foreach (Collider wall in live.OfType<Collider>().Where(c => !c.isTrigger && c.GetComponent<Rigidbody>() == null && Overlap(body, c)))
+				{
+					Rect b = Bounds(body), w = Bounds(wall);
+					float push = b.x + b.width / 2f < w.x + w.width / 2f ? w.xMin - b.xMax : w.xMax - b.xMin;
+					body.transform.position = body.transform.position + new Vector3(push, 0f, 0f);
+				}
 			HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
