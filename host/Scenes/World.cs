@@ -151,6 +151,7 @@ namespace DreamLife.Host
 				story.FriendCollider[i] = Spot(root, "Friend", talkers[i].name, talkers[i].x, 0.4f).GetComponent<Collider>();
 				story.FriendArrow[i] = Obj(talkers[i].name + "Arrow", root, null, talkers[i].x, 1.2f);
 			}
+			StoryParts(story);
 			Fill(story, new[] { "-Teacher" });
 			return story;
 		}
