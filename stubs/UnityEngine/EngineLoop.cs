@@ -24,7 +24,10 @@ namespace UnityEngine
 		static readonly List<Component> colliders = new List<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		static readonly List<(string scene, AsyncOperation op, bool additive)> loads = new List<(string, AsyncOperation, bool)>();
+		// a load asked for during a frame is built at the start of the frame after next (a real load takes time);
+		// one asked for between frames (the first scene), at the next frame
+		static readonly List<(string scene, AsyncOperation op, bool additive, int frame)> loads = new List<(string, AsyncOperation, bool, int)>();
+		static bool stepping;
 		static readonly List<MonoBehaviour> built = new List<MonoBehaviour>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly HashSet<(Component, Component)> contacts = new HashSet<(Component, Component)>();
@@ -49,6 +52,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			toDestroy.Clear();
 			loads.Clear();
+			stepping = false;
 			contacts.Clear();
 			built.Clear();
 			mouseTarget = null;
@@ -223,13 +227,13 @@ namespace UnityEngine
 				return null;
 			}
 			AsyncOperation op = new AsyncOperation();
-			loads.Add((scene, op, additive));
+			loads.Add((scene, op, additive, stepping ? FrameCount + 1 : FrameCount));
 			return op;
 		}
 
 		static void BuildScenes()
 		{
-			foreach (var load in loads.ToList())
+			foreach (var load in loads.Where(l => l.frame < FrameCount).ToList())
 			{
 				loads.Remove(load);
 				if (!load.additive)
@@ -404,6 +408,7 @@ namespace UnityEngine
 			FrameCount++;
 			ScaledTime += FrameStep * Time.timeScale;
 			BuildScenes();
+			stepping = true;
 
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -431,6 +436,7 @@ namespace UnityEngine
 			DestroyMarked();
 			Input.EndFrame();
 			PlayerPrefs.Flush();
+			stepping = false;
 		}
 
 		static void Mouse()
