@@ -213,7 +213,11 @@ namespace UnityEngine
 			{
 				if (co.done) continue;
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy) { co.done = true; continue; }
-				if (Ready(co, endOfFrame)) Advance(co);
+				if (!Ready(co, endOfFrame)) continue;
+				Advance(co);
+				// as in Unity, coroutines waiting alike resume in the order they last yielded
+				coroutines.Remove(co);
+				coroutines.Add(co);
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
