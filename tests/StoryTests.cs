@@ -142,5 +142,61 @@ namespace DreamLife.Tests
 			Assert.Equal("Dormitory", play.Get("GameManager.name"));
 			Assert.Equal(value, Value(play, type));
 		}
+
+		[Fact]
+		public void AFriendWhoseStoryIsDoneIsGoneAndDecliningAnotherReturnsToPlay()
+		{
+			using Play play = Play.Continue(("CurrArea", "Classroom"), ("Hour", 15), ("StoryScene", 1), ("DoneSideStory0", 1), ("CurrXPos", 0.518f));
+			Assert.False((bool)play.Get("StoryScript.FriendArrow.0.activeSelf"));
+			Assert.False((bool)play.Get("StoryScript.Friend.0.activeSelf"));
+			Assert.False((bool)play.Get("BlockUIManagerScript.EnterButton.activeSelf"));
+
+			play.Do("key A hold 0.85\npress ClickEnter");
+			TapUntil(play, "MiliaAndTitaniaButtonScene1 ~ Show");
+			string declined = Answer(play, "ClickMiliaAndTitaniaScene1Btn2", "DialogBg ~ Hide");
+			Assert.Contains("TxtDialogText: Ok, then maybe next time.", declined);
+			play.Do("wait 1.5");
+			Assert.Equal("InGameMode", play.Get("GameManager.Status"));
+			Assert.Equal(0, play.Get("GameManager.DoneSideStory.1"));
+			Assert.Equal(1, play.Get("GameManager.Date"));
+			Assert.Contains("DialogBg ~ Show", play.Do("press ClickEnter\nwait 0.5"));
+		}
+
+		[Fact]
+		public void AStudentOutsideTheClassroomAtSevenIsWarnedAndTakenToClass()
+		{
+			using Play play = Play.Continue(("CurrArea", "SchoolHall"), ("Date", 2), ("Day", 2), ("Hour", 6), ("Minutes", 50));
+			string warning = play.Do("wait 6");
+			Assert.Contains("TxtDialog: Class will begin soon. / You decide to go to classroom immediately", warning);
+			Assert.Equal("ChangeSceneMode", play.Get("GameManager.Status"));
+			string school = play.Do("wait 5");
+			Assert.Contains("scene loaded: Classroom", school);
+			Assert.Contains("TxtDialog: At Classroom", school);
+			Assert.Equal(2, play.Get("GameManager.Date"));
+		}
+
+		[Theory]
+		[InlineData("SchoolHall")]
+		[InlineData("Dormitory")]
+		public void AStudentStillUpAtNineteenIsSentToBedAndWakesTheNextDay(string area)
+		{
+			using Play play = Play.Continue(("CurrArea", area), ("Hour", 18), ("Minutes", 50), ("StoryScene", 1), ("CurrXPos", 0f));
+			Assert.Contains("TxtDialog: You already pass the time. / It's time for your bed time.", play.Do("wait 6"));
+			string morning = play.Do("wait 6") + play.Do("wait 6");
+			Assert.Contains("TxtDialog: Day 2 - At Dormitory", morning);
+			Assert.Equal("Dormitory", play.Get("GameManager.name"));
+			Assert.Equal(2, play.Get("GameManager.Date"));
+			Assert.Equal(6, play.Get("GameManager.Hour"));
+		}
+
+		[Fact]
+		public void AnEmployeeIsNotSentToBedAtNineteen()
+		{
+			using Play play = Play.Continue(("CurrArea", "Apartement"), ("GameCondition", "Employee"), ("Date", 6), ("Hour", 18), ("Minutes", 50), ("Money", 250));
+			string evening = play.Do("wait 10");
+			Assert.DoesNotContain("bed time", evening);
+			Assert.Equal("InGameMode", play.Get("GameManager.Status"));
+			Assert.Equal(19, play.Get("GameManager.Hour"));
+		}
 	}
 }
