@@ -45,38 +45,6 @@ namespace DreamLife.Host
 			return button;
 		}
 
-		static void Phone(GameObject ui)
-		{
-			GameObject phoneObj = Obj("PhoneUI", ui);
-			PhoneUIScript phone = phoneObj.AddComponent<PhoneUIScript>();
-			phone.PhoneBg = Obj("PhoneBg", phoneObj).AddComponent<Animator>();
-			Wire(Obj("PhoneButton", phone.PhoneBg.gameObject), phone, "ClickPhone");
-			phone.PersonalContentObj = Obj("PersonalContentObj", phoneObj);
-			phone.PersonalContentObj.AddComponent<Animator>();
-			for (int i = 0; i < phone.JobArchievement.Length; i++) phone.JobArchievement[i] = Achievement(phone.PersonalContentObj, "JobArchievement" + i);
-			for (int i = 0; i < phone.ItemSkillArchievement.Length; i++) phone.ItemSkillArchievement[i] = Achievement(phone.PersonalContentObj, "ItemSkillArchievement" + i);
-			for (int i = 0; i < phone.SliderRiasec.Length; i++)
-			{
-				phone.SliderRiasec[i] = Obj("SliderRiasec" + i, phoneObj).AddComponent<Slider>();
-				phone.SliderRiasec[i].maxValue = 100f;
-				Obj("Handle", Obj("Handle Slide Area", phone.SliderRiasec[i].gameObject));
-			}
-			GameObject reminder = Obj("AchievementReminder", phoneObj);
-			phone.AchievementReminder = reminder.AddComponent<Animator>();
-			Obj("ReminderBg", reminder);
-			Obj("ReminderIcon", reminder).AddComponent<Image>();
-			Obj("ReminderText", reminder).AddComponent<Text>();
-			Fill(phone, new[] { "MoodType:4" });
-		}
-
-		static GameObject Achievement(GameObject parent, string name)
-		{
-			GameObject go = Obj(name, parent);
-			Obj(name + "Icon", go).AddComponent<Image>();
-			Obj(name + "Name", go).AddComponent<Text>().text = name;
-			return go;
-		}
-
 		/// <summary>The objects every world scene has; the scene's own doors and spots are added by its builder.</summary>
 		/// <summary>friends: -1 for a scene without StoryScript, else how many Friend figures it holds; talkers: the
 		/// friends' talk triggers (FriendCollider) with the x where the story puts them.</summary>
@@ -210,6 +178,7 @@ namespace DreamLife.Host
 			Spot(root, "Door", "PianisMinigame", -2.019f);
 			Spot(root, "Door", "Apartement", 0.358f);
 			Spot(root, "Door", "BlockB", 1.75f);
+			ShopCounter(root, -0.8f);
 		}
 
 		[Scene("BlockD")]
@@ -228,6 +197,7 @@ namespace DreamLife.Host
 			GameObject root = World("Apartement", "AudioApartement", -3f, 3.3f);
 			Spot(root, "Bed", "Bed", -0.288f, 0.4f);
 			Spot(root, "Door", "BlockC", 3.3f);
+			SkillItemSpots(root);
 		}
 	}
 }
