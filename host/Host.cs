@@ -111,7 +111,8 @@ namespace DreamLife.Host
 					Drag(Find(args[0]).transform.position, new Vector3(Number(args[1]), Number(args[2]), 0f));
 					break;
 				case "touch":
-					TouchOn(Find(args[0]).transform.position, args.Length > 1 ? args[1] : "tap");
+					if (args.Length > 1 && args[1] == "to") TouchTo(Find(args[0]).transform.position, new Vector3(Number(args[2]), Number(args[3]), 0f));
+					else TouchOn(Find(args[0]).transform.position, args.Length > 1 ? args[1] : "tap");
 					break;
 				case "key":
 					Key(args[0], args.Length > 1 ? args[1] : "tap", args.Length > 2 ? Number(args[2]) : 0f);
@@ -204,6 +205,19 @@ namespace DreamLife.Host
 			if (how == "up" || how == "tap")
 			{
 				Input.SetTouch(at, false);
+				Frames(1);
+			}
+		}
+
+		/// <summary>The finger (put down on the object if none is down) slides to a point in ten frames and stays down.</summary>
+		void TouchTo(Vector3 at, Vector3 to)
+		{
+			if (Input.touchCount == 0) TouchOn(at, "down");
+			Vector3 from = Input.GetTouch(0).position;
+			const int steps = 10;
+			for (int i = 1; i <= steps; i++)
+			{
+				Input.SetTouch(Vector3.Lerp(from, to, i / (float)steps), true);
 				Frames(1);
 			}
 		}

@@ -10,7 +10,8 @@ public class ScrollDownArchievementScript : MonoBehaviour {
 	}
 	void OnTouchStay(){
 		Vector3 temp = transform.localPosition;
-		temp.y += temp.y - yPos;
+		temp.y += Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).y - yPos;
+		yPos = Camera.main.ScreenToWorldPoint (Input.GetTouch (0).position).y;
 		if (temp.y < MinPos) {
 			temp.y = MinPos;
 		} else if (temp.y > MaxPos) {
