@@ -403,7 +403,6 @@ namespace UnityEngine
 		{
 			FrameCount++;
 			ScaledTime += FrameStep * Time.timeScale;
-			BuildScenes();
 
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -428,6 +427,7 @@ namespace UnityEngine
 
 			RunCoroutines(false);
 			RunCoroutines(true);
+			BuildScenes();
 			DestroyMarked();
 			Input.EndFrame();
 			PlayerPrefs.Flush();

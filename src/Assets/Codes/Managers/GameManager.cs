@@ -486,6 +486,7 @@ public class GameManager : MonoBehaviour {
 		
 		// side story
 		doneSideStory					= database.DoneSideStory;
+		currJob							= database.CurrJob;
 		
 		// setting value
 		volumeMusic						= database.VolumeMusic;
