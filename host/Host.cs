@@ -33,7 +33,7 @@ namespace DreamLife.Host
 		{
 			EngineLoop.Logged += Print;
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("SplashScreen");
-			EngineLoop.Step();
+			Frames(2);
 			ShowChanges();
 		}
 
@@ -253,9 +253,11 @@ namespace DreamLife.Host
 			return value.ToString();
 		}
 
-		/// <summary>Prints the animators' last triggers and the active texts that changed since they were last shown.</summary>
+		/// <summary>Prints the animators' last triggers and the active texts that changed since they were last shown
+		/// (a text hidden in between shows again).</summary>
 		void ShowChanges()
 		{
+			foreach (Component hidden in shown.Keys.Where(c => !c.gameObject.activeInHierarchy).ToList()) shown.Remove(hidden);
 			foreach (GameObject go in EngineLoop.Objects.Where(g => g.activeInHierarchy).ToList())
 			{
 				foreach (Component c in go.GetComponents<Component>())
