@@ -409,7 +409,7 @@ public class PhoneUIScript : MonoBehaviour {
         RiasecObj [index].SetActive (false);
         FadePhoneBg.SetTrigger ("FadeOut");
 
-        Time.timeScale = 1;
+        Time.timeScale = 0;
         isBtnEnable = true;
     }
 
@@ -492,6 +492,5 @@ public class PhoneUIScript : MonoBehaviour {
             JobArchievement[index].transform.GetChild(0).GetComponent<Image>().sprite;
         AchievementReminder.transform.GetChild(2).gameObject.GetComponent<Text>().text = JobArchievement[index].transform.GetChild(1).GetComponent<Text>().text;
         AchievementReminder.SetTrigger("Show");
-        AchievementProgress++;
     }
 }
