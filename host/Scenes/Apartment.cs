@@ -7,9 +7,10 @@ namespace DreamLife.Host
 {
 	public static partial class Scenes
 	{
-		// where the items stand in the Apartement, in item order: clear of the bed (-0.288), the spot where the
-		// player comes in from BlockC (2.805) and the door (3.3)
-		static readonly float[] SkillItemX = { -2.8f, -2.3f, -1.8f, -1.3f, -0.8f, 0.3f, 0.8f, 1.3f };
+		// where the items stand in the Apartement, in item order: far enough apart that the player (0.3 wide) leaves
+		// one trigger before he enters the next, and clear of the bed (-0.288), of the spot where he comes in from
+		// BlockC (2.805) and of the door (3.3)
+		static readonly float[] SkillItemX = { -2.95f, -2.3f, -1.65f, -1f, 0.4f, 1.05f, 1.7f, 2.35f };
 
 		static BlockUIManagerScript UiOf(GameObject root)
 		{
