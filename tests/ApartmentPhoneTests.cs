@@ -178,8 +178,7 @@ namespace DreamLife.Tests
 				Assert.Equal(0f, Time.timeScale);
 			}
 
-			play.Do("press ClickBackPersonalToMainContent\nwait 1.1\npress ClickSettingBtn\nwait 1.1");
-			Assert.NotNull(GameObject.Find("SettingContentObj"));
+			Assert.Contains("SettingTitle: Settings", play.Do("press ClickBackPersonalToMainContent\nwait 1.1\npress ClickSettingBtn\nwait 1.1"));
 			Assert.Null(GameObject.Find("MainContentObj"));
 			play.Do("press ClickBackSettingToMainContent\nwait 1.1");
 			Assert.NotNull(GameObject.Find("MainContentObj"));

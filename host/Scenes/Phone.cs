@@ -62,6 +62,7 @@ namespace DreamLife.Host
 			for (int i = 0; i < phone.ItemSkillArchievement.Length; i++) phone.ItemSkillArchievement[i] = Achievement(list, "ItemSkillArchievement" + i, SkillItems[i], -0.2f * (6 + i));
 
 			phone.SettingContentObj = Obj("SettingContentObj", phone.MenuObj);
+			Label(phone.SettingContentObj, "SettingTitle", "Settings");
 			Wire(Obj("BackSettingBtn", phone.SettingContentObj), phone, "ClickBackSettingToMainContent");
 
 			for (int i = 0; i < phone.RiasecObj.Length; i++)
