@@ -33,7 +33,7 @@ namespace DreamLife.Host
 		{
 			EngineLoop.Logged += Print;
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("SplashScreen");
-			Frames(2);
+			Frames(1);
 			ShowChanges();
 		}
 
@@ -88,9 +88,11 @@ namespace DreamLife.Host
 			return float.Parse(s, CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>Runs frames, and one more where the last built a scene, so that its scripts have started.</summary>
 		void Frames(int n)
 		{
 			for (int i = 0; i < n && !Quit; i++) EngineLoop.Step();
+			if (EngineLoop.SceneBuilt && !Quit) EngineLoop.Step();
 		}
 
 		void Command(string verb, string[] args, string line)
@@ -99,6 +101,7 @@ namespace DreamLife.Host
 			{
 				case "wait":
 					EngineLoop.Run(Number(args[0]));
+					Frames(0);
 					break;
 				case "press":
 					Press(args[0], args.Length > 1 ? string.Join(" ", args.Skip(1)) : null);
@@ -215,7 +218,7 @@ namespace DreamLife.Host
 			{
 				Input.SetKey(key, true);
 				Frames(1);
-				if (how == "hold") EngineLoop.Run(seconds);
+				if (how == "hold") Frames((int)Math.Round(seconds / EngineLoop.FrameStep));
 			}
 			if (how != "down")
 			{

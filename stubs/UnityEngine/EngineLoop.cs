@@ -39,6 +39,8 @@ namespace UnityEngine
 		public static double ScaledTime { get; private set; }
 		public static int FrameCount { get; private set; }
 		public static bool QuitRequested { get; internal set; }
+		/// <summary>Whether the last frame built a scene, whose scripts start on the next one.</summary>
+		public static bool SceneBuilt { get; private set; }
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
 
 		public static void Reset()
@@ -229,6 +231,7 @@ namespace UnityEngine
 
 		static void BuildScenes()
 		{
+			SceneBuilt = loads.Count > 0;
 			foreach (var load in loads.ToList())
 			{
 				loads.Remove(load);

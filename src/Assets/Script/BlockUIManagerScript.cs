@@ -961,12 +961,12 @@ public class BlockUIManagerScript : MonoBehaviour {
 		OverSleepReminderTxt.GetComponent<Animator>().SetTrigger("FadeOut");
 
 		yield return new WaitForSeconds(1.2f);
-        manager.IsOverSleep = true;
         manager.Hour = 6;
         manager.Minutes = 0;
 
 		if (manager.tag != "ApartementObj")
         {
+            manager.IsOverSleep = true;
             if (GameObject.Find("EventSystem"))
             {
                 GameObject.Find("EventSystem").SetActive(false);
