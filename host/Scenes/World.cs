@@ -132,7 +132,7 @@ namespace DreamLife.Host
 
 		static StoryScript Story(GameObject ui, GameObject root, int friends, (string name, float x)[] talkers)
 		{
-			GameObject storyObj = Obj("Story", ui);
+			GameObject storyObj = Obj("Story", ui, null, 0f, 2.5f);
 			StoryScript story = storyObj.AddComponent<StoryScript>();
 			story.TxtDialog = Obj("TxtDialog", storyObj).AddComponent<Text>();
 			story.TxtDialog.gameObject.AddComponent<Animator>();
