@@ -7,7 +7,7 @@ namespace DreamLife.Tests
 {
 	public class NewGameTests
 	{
-		const string ToDormitory = "wait 8\npress ClickNewGameBtn\nwait 2\npress ClickGirlBtn\npress ClickNextHeadBtn\npress ClickNextHeadBtn\n"
+		internal const string ToDormitory = "wait 8\npress ClickNewGameBtn\nwait 2\npress ClickGirlBtn\npress ClickNextHeadBtn\npress ClickNextHeadBtn\n"
 			+ "press ClickNextBodyBtn\npress ClickPrevShoulderBtn\npress ClickNextArmBtn\npress ClickNextLegBtn\ntype InputName Alya\npress ClickNextBtn\nwait 1";
 
 		static string Material(Play play, string part)
