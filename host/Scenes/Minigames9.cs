@@ -44,7 +44,7 @@ namespace DreamLife.Host
 			ui.SmallPaper = smallPaper.AddComponent<SmallPaperScript>();
 			Obj("CheckCollideSmallPaper", files, null, 1.2f, 1.2f).AddComponent<BoxCollider2D>().isTrigger = true;
 
-			GameObject paper = Obj("Paper", root, null, 0f, 0.5f);
+			GameObject paper = Obj("Paper", root, null, 0f, -0.53f);
 			ui.Paper = paper.AddComponent<Animator>();
 			for (int i = 0; i < 2; i++)
 			{
