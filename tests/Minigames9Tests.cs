@@ -1,6 +1,7 @@
 // Jobs 29-30 of shared/JOBS.md: the accountant and entrepreneur minigames, entered from BlockD as an Employee and
 // played back to BlockD through the host; then the rules they rest on.
 using System;
+using System.Collections.Generic;
 using Xunit;
 
 namespace DreamLife.Tests
@@ -138,13 +139,13 @@ namespace DreamLife.Tests
 		{
 			using Play play = EnterFromBlockD("EntrepreneurMinigame");
 			play.Do("press ClickNoQuestionButton\nwait 3.5");
-			var ranges = new System.Collections.Generic.Dictionary<string, (int lo, int hi, int raiseLo, int raiseHi, string words)>
+			var ranges = new Dictionary<string, (int lo, int hi, int raiseLo, int raiseHi, string words)>
 			{
 				["Normal"] = (35, 40, 50, 60, "Hei, I want to buy this books for "),
 				["Negotiable"] = (35, 40, 45, 50, "I really want this book. Can I have it for "),
 				["Critis"] = (10, 25, 60, 80, "Could you please give this book for "),
 			};
-			var seen = new System.Collections.Generic.HashSet<string>();
+			var seen = new HashSet<string>();
 			bool accepted = false, declined = false;
 			while (seen.Count < 3 || !accepted || !declined)
 			{
