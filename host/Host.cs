@@ -33,7 +33,7 @@ namespace DreamLife.Host
 		{
 			EngineLoop.Logged += Print;
 			UnityEngine.SceneManagement.SceneManager.LoadSceneAsync("SplashScreen");
-			EngineLoop.Step();
+			Frames(1);
 			ShowChanges();
 		}
 
@@ -88,9 +88,11 @@ namespace DreamLife.Host
 			return float.Parse(s, CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>Runs frames, and one more where the last built a scene, so that its scripts have started.</summary>
 		void Frames(int n)
 		{
 			for (int i = 0; i < n && !Quit; i++) EngineLoop.Step();
+			if (EngineLoop.SceneBuilt && !Quit) EngineLoop.Step();
 		}
 
 		void Command(string verb, string[] args, string line)
@@ -99,6 +101,7 @@ namespace DreamLife.Host
 			{
 				case "wait":
 					EngineLoop.Run(Number(args[0]));
+					Frames(0);
 					break;
 				case "press":
 					Press(args[0], args.Length > 1 ? string.Join(" ", args.Skip(1)) : null);
@@ -111,7 +114,8 @@ namespace DreamLife.Host
 					Drag(Find(args[0]).transform.position, new Vector3(Number(args[1]), Number(args[2]), 0f));
 					break;
 				case "touch":
-					TouchOn(Find(args[0]).transform.position, args.Length > 1 ? args[1] : "tap");
+					if (args.Length > 1 && args[1] == "to") TouchTo(Find(args[0]).transform.position, new Vector3(Number(args[2]), Number(args[3]), 0f));
+					else TouchOn(Find(args[0]).transform.position, args.Length > 1 ? args[1] : "tap");
 					break;
 				case "key":
 					Key(args[0], args.Length > 1 ? args[1] : "tap", args.Length > 2 ? Number(args[2]) : 0f);
@@ -208,6 +212,19 @@ namespace DreamLife.Host
 			}
 		}
 
+		/// <summary>The finger (put down on the object if none is down) slides to a point in ten frames and stays down.</summary>
+		void TouchTo(Vector3 at, Vector3 to)
+		{
+			if (Input.touchCount == 0) TouchOn(at, "down");
+			Vector3 from = Input.GetTouch(0).position;
+			const int steps = 10;
+			for (int i = 1; i <= steps; i++)
+			{
+				Input.SetTouch(Vector3.Lerp(from, to, i / (float)steps), true);
+				Frames(1);
+			}
+		}
+
 		void Key(string name, string how, float seconds)
 		{
 			KeyCode key = Enum.Parse<KeyCode>(name, true);
@@ -215,7 +232,7 @@ namespace DreamLife.Host
 			{
 				Input.SetKey(key, true);
 				Frames(1);
-				if (how == "hold") EngineLoop.Run(seconds);
+				if (how == "hold") Frames((int)Math.Round(seconds / EngineLoop.FrameStep));
 			}
 			if (how != "down")
 			{
@@ -253,9 +270,11 @@ namespace DreamLife.Host
 			return value.ToString();
 		}
 
-		/// <summary>Prints the animators' last triggers and the active texts that changed since they were last shown.</summary>
+		/// <summary>Prints the animators' last triggers and the active texts that changed since they were last shown
+		/// (a text hidden in between shows again).</summary>
 		void ShowChanges()
 		{
+			foreach (Component hidden in shown.Keys.Where(c => !c.gameObject.activeInHierarchy).ToList()) shown.Remove(hidden);
 			foreach (GameObject go in EngineLoop.Objects.Where(g => g.activeInHierarchy).ToList())
 			{
 				foreach (Component c in go.GetComponents<Component>())

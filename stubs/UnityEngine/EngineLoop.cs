@@ -24,10 +24,7 @@ namespace UnityEngine
 		static readonly List<Component> colliders = new List<Component>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<Object> toDestroy = new List<Object>();
-		// a load asked for during a frame is built at the start of the frame after next (a real load takes time);
-		// one asked for between frames (the first scene), at the next frame
-		static readonly List<(string scene, AsyncOperation op, bool additive, int frame)> loads = new List<(string, AsyncOperation, bool, int)>();
-		static bool stepping;
+		static readonly List<(string scene, AsyncOperation op, bool additive)> loads = new List<(string, AsyncOperation, bool)>();
 		static readonly List<MonoBehaviour> built = new List<MonoBehaviour>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly HashSet<(Component, Component)> contacts = new HashSet<(Component, Component)>();
@@ -42,6 +39,8 @@ namespace UnityEngine
 		public static double ScaledTime { get; private set; }
 		public static int FrameCount { get; private set; }
 		public static bool QuitRequested { get; internal set; }
+		/// <summary>Whether the last frame built a scene, whose scripts start on the next one.</summary>
+		public static bool SceneBuilt { get; private set; }
 		public static IEnumerable<GameObject> Objects { get { return objects; } }
 
 		public static void Reset()
@@ -52,7 +51,6 @@ namespace UnityEngine
 			coroutines.Clear();
 			toDestroy.Clear();
 			loads.Clear();
-			stepping = false;
 			contacts.Clear();
 			built.Clear();
 			mouseTarget = null;
@@ -231,13 +229,14 @@ namespace UnityEngine
 				return null;
 			}
 			AsyncOperation op = new AsyncOperation();
-			loads.Add((scene, op, additive, stepping ? FrameCount + 1 : FrameCount));
+			loads.Add((scene, op, additive));
 			return op;
 		}
 
 		static void BuildScenes()
 		{
-			foreach (var load in loads.Where(l => l.frame < FrameCount).ToList())
+			SceneBuilt = loads.Count > 0;
+			foreach (var load in loads.ToList())
 			{
 				loads.Remove(load);
 				if (!load.additive)
@@ -411,8 +410,6 @@ namespace UnityEngine
 		{
 			FrameCount++;
 			ScaledTime += FrameStep * Time.timeScale;
-			BuildScenes();
-			stepping = true;
 
 			foreach (MonoBehaviour b in behaviours.ToList())
 				if (!b.destroyed && b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
@@ -437,10 +434,10 @@ namespace UnityEngine
 
 			RunCoroutines(false);
 			RunCoroutines(true);
+			BuildScenes();
 			DestroyMarked();
 			Input.EndFrame();
 			PlayerPrefs.Flush();
-			stepping = false;
 		}
 
 		static void Mouse()
