@@ -112,6 +112,14 @@ public class TemplateGameManager : MonoBehaviour {
 		ArmRight = manager.ArmRight;
 		LegLeft = manager.LegLeft;
 		LegRight = manager.LegRight;
+		HeadIndex = manager.HeadIndex;
+		BodyIndex = manager.BodyIndex;
+		ShoulderLeftIndex = manager.ShoulderLeftIndex;
+		ShoulderRightIndex = manager.ShoulderRightIndex;
+		ArmLeftIndex = manager.ArmLeftIndex;
+		ArmRightIndex = manager.ArmRightIndex;
+		LegLeftIndex = manager.LegLeftIndex;
+		LegRightIndex = manager.LegRightIndex;
 		WorkTimes = manager.WorkTimes;
 		UseSkillItemTimes = manager.UseSkillItemTimes;
 		Minutes = manager.Minutes;
@@ -128,6 +136,8 @@ public class TemplateGameManager : MonoBehaviour {
 		EnterprisingValue = manager.EnterprisingValue;
 		ConventionalValue = manager.ConventionalValue;
 		UnlockItemSkill = manager.UnlockItemSkill;
+		UnlockJobArchievement = manager.UnlockJobArchievement;
+		UnlockItemSkillArchievement = manager.UnlockItemSkillArchievement;
 		Hour = 17;
 		WorkTimes += 2;
 		GameCondition = manager.GameCondition;
