@@ -175,6 +175,7 @@ namespace DreamLife.Host
 			Wire(Obj("NextBtn", description), ui, "ClickNextButton");
 			for (int i = 1; i <= 5; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
 
+			// added after the UI manager: its Start sets the sliders, whose ChangeSound reads the manager that the UI's Start finds
 			root.AddComponent<TemplateGameManager>();
 			FireFighterMinigameScript game = root.AddComponent<FireFighterMinigameScript>();
 			game.UiManager = ui;
