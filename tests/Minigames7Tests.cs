@@ -135,7 +135,7 @@ namespace DreamLife.Tests
 			BackWithTheReward(play, "BlockA");
 			Assert.Equal(350, play.Get("GameManager.Money"));
 			Assert.Equal(5, ((int[])play.Get("GameManager.UnlockJobArchievement"))[5]);
-			Assert.Contains("ReminderText: JobArchievement5", play.Output);
+			Assert.Contains("ReminderText: Teacher", play.Output);
 			AssertDataKept(play);
 			// and the save keeps them too
 			play.Do("wait 4");
