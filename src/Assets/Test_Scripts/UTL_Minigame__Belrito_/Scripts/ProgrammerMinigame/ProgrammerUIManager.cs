@@ -636,6 +636,7 @@ public class ProgrammerUIManager : MonoBehaviour
         BlackBox.SetTrigger("HalfLastFadeOut");
         yield return new WaitForSeconds(1f);
         manager.Status = "InGameMode";
+        isBtnEnable = true;
     }
 
     public void MarkTheSpot(int i)
