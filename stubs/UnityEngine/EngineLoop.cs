@@ -343,9 +343,8 @@ namespace UnityEngine
 			return new Rect(p.x + offset.x * s.x - w / 2f, p.y + offset.y * s.y - h / 2f, w, h);
 		}
 
-		static bool Overlap(Component a, Component b)
+		static bool Overlap(Rect ra, Rect rb)
 		{
-			Rect ra = Bounds(a), rb = Bounds(b);
 			return ra.xMin <= rb.xMax && rb.xMin <= ra.xMax && ra.yMin <= rb.yMax && rb.yMin <= ra.yMax;
 		}
 
@@ -360,13 +359,14 @@ namespace UnityEngine
 				body.transform.position = body.transform.position + (Vector3)(body.velocity * Time.deltaTime);
 
 			List<Component> live = colliders.Where(Live).ToList();
+			List<Rect> boxes = live.Select(Bounds).ToList();
 			HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Component a = live[i], b = live[j];
 					if (a.gameObject == b.gameObject || (a is Collider) != (b is Collider)) continue;
-					if ((IsTrigger(a) || IsTrigger(b)) && Overlap(a, b)) now.Add((a, b));
+					if ((IsTrigger(a) || IsTrigger(b)) && Overlap(boxes[i], boxes[j])) now.Add((a, b));
 				}
 			foreach (var pair in contacts.ToList())
 				if (!now.Contains(pair))
