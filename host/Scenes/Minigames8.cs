@@ -70,8 +70,8 @@ namespace DreamLife.Host
 			MainCamera(root);
 			Obj("EventSystem", root);
 
-			// The two codes side by side: the left one right, the right one with three differences. A click on a
-			// code that misses the differences lands on its wrong area (behind the differences, which SetGame places at z 0).
+			// The two codes side by side: the correct one on the left, the wrong one on the right, with three differences
+			// (placed by SetGame at z 0). A click on a code that misses them lands on that code's wrong area behind.
 			GameObject codes = Obj("Codes", root);
 			GameObject[] previews = new GameObject[3];
 			for (int i = 0; i < previews.Length; i++) previews[i] = Obj("Code" + (i + 1), codes);
@@ -92,18 +92,13 @@ namespace DreamLife.Host
 			ProgrammerAudioManager audio = Add<ProgrammerAudioManager>(Obj("ProgrammerAudio", root));
 			audio.MusicSrc.Play();
 
-			// The UI manager sits on the root: its ChangeSound reads the TemplateGameManager from its own object.
+			// The UI manager sits on the root: its ChangeSound reads the TemplateGameManager from its own object. It
+			// starts before the game manager: its Start hides the differences, then SetGame(0) shows them for the tutorial.
 			GameObject uiObj = Obj("ProgrammerUI", root);
 			ProgrammerUIManager ui = root.AddComponent<ProgrammerUIManager>();
 			ui.Question = Work8.Question(uiObj, ui);
 			ui.Description = Work8.Description(uiObj, ui, "A programmer checks the code: find the three places where the right code differs from the left one.");
 			ui.HowToPlayAnimationDescription = Work8.Explain(uiObj, out ui.TxtAnimationDescription);
-			for (int i = 1; i <= 12; i++)
-			{
-				GameObject next = Obj("NextBtn" + i, ui.HowToPlayAnimationDescription.gameObject);
-				Wire(next, ui, "ClickNextBtn" + i);
-				ui.GetType().GetField("NextBtn" + i).SetValue(ui, next);
-			}
 			ui.TimerUI = Obj("TimerUI", uiObj).AddComponent<Text>();
 			ui.RightUI = Obj("RightUI", uiObj).AddComponent<Text>();
 			ui.WrongUI = Obj("WrongUI", uiObj).AddComponent<Text>();
@@ -113,6 +108,7 @@ namespace DreamLife.Host
 			ui.LeftButtonPos = left;
 			ui.RightButtonPos = right;
 			Fill(ui, new string[0]);
+			for (int i = 1; i <= 12; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
 
 			root.AddComponent<TemplateGameManager>();
 			ProgrammerMinigameManager game = root.AddComponent<ProgrammerMinigameManager>();
@@ -133,10 +129,11 @@ namespace DreamLife.Host
 		}
 
 		// The pianist's song: a tone every 0.8 s on the keys Q W E W ..., the first on its key 2 s after the game
-		// starts (tones fall 6 units a second), the last 31.6 s after, before the 33 s are over.
-		public const float ToneFirst = 2f, ToneEvery = 0.8f, KeyY = -3.29f;
-		public static readonly int[] Song = { 1, 2, 3, 2 };
-		public const int ToneCount = 38;
+		// starts (tones fall 6 units a second), the last 31.6 s after, before the 33 s are over. The keys are at the
+		// height where the tutorial tone stops (ToneScript: -3.29).
+		const float ToneFirst = 2f, ToneEvery = 0.8f, KeyY = -3.29f;
+		static readonly int[] Song = { 1, 2, 3, 2 };
+		const int ToneCount = 38;
 
 		[Scene("PianisMinigame")]
 		static void PianisMinigame()
@@ -177,12 +174,6 @@ namespace DreamLife.Host
 			ui.Question = Work8.Question(uiObj, ui);
 			ui.Description = Work8.Description(uiObj, ui, "A pianist plays the tones as they reach the keys: press Q, W or E (or click the key) when a tone is on it.");
 			ui.HowToPlayAnimationDescription = Work8.Explain(uiObj, out ui.TxtAnimationDescription);
-			for (int i = 1; i <= 9; i++)
-			{
-				GameObject next = Obj("NextBtn" + i, ui.HowToPlayAnimationDescription.gameObject);
-				Wire(next, ui, "ClickNextBtn" + i);
-				ui.GetType().GetField("NextBtn" + i).SetValue(ui, next);
-			}
 			ui.TxtTimer = Obj("TxtTimer", uiObj).AddComponent<Text>();
 			ui.TxtScore = Obj("TxtScore", uiObj).AddComponent<Text>();
 			ui.TxtCombo = Obj("TxtCombo", uiObj).AddComponent<Text>();
@@ -194,6 +185,7 @@ namespace DreamLife.Host
 			ui.TutorialTone = tutorialTone;
 			ui.TextBtn = keyTexts;
 			Fill(ui, new string[0]);
+			for (int i = 1; i <= 9; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
 
 			root.AddComponent<TemplateGameManager>();
 			PianistMinigameManager game = root.AddComponent<PianistMinigameManager>();
