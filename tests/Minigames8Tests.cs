@@ -10,7 +10,8 @@ namespace DreamLife.Tests
 		static Play Employee(string block)
 		{
 			return Play.Continue(("CurrArea", block), ("CurrXPos", 0f), ("GameCondition", "Employee"), ("Hour", 8), ("Money", 300),
-				("InvestigativeValue", 5), ("ArtisticValue", 4), ("PlayerName", "Ann"), ("CurrPlayer", "GirlChar"));
+				("InvestigativeValue", 5), ("ArtisticValue", 4), ("PlayerName", "Ann"), ("CurrPlayer", "GirlChar"),
+				("HeadIndex", 2), ("UnlockJobArchievement1", 2), ("UnlockJobArchievement4", 2));
 		}
 
 		// Walks left to the work door, enters and answers No to "learn how to play?"; the game starts 3 s later.
@@ -46,10 +47,11 @@ namespace DreamLife.Tests
 			play.Do("wait 3");
 			Assert.Equal(460, play.Get("GameManager.Money"));
 			Assert.Equal(7, play.Get("GameManager.InvestigativeValue"));
-			Assert.Equal(1, ((int[])play.Get("GameManager.UnlockJobArchievement"))[1]);
+			Assert.Equal(3, ((int[])play.Get("GameManager.UnlockJobArchievement"))[1]);
 			Assert.Equal("Programmer", play.Get("GameManager.CurrJob"));
 			Assert.Equal("Ann", play.Get("GameManager.PlayerName"));
 			Assert.Equal("GirlChar", play.Get("GameManager.CurrPlayer"));
+			Assert.Equal(2, play.Get("GameManager.HeadIndex"));
 			Assert.Equal("Employee", play.Get("GameManager.GameCondition"));
 		}
 
@@ -108,7 +110,7 @@ namespace DreamLife.Tests
 			play.Do("wait 3");
 			Assert.Equal(450, play.Get("GameManager.Money"));
 			Assert.Equal(6, play.Get("GameManager.ArtisticValue"));
-			Assert.Equal(1, ((int[])play.Get("GameManager.UnlockJobArchievement"))[4]);
+			Assert.Equal(3, ((int[])play.Get("GameManager.UnlockJobArchievement"))[4]);
 			Assert.Equal("Pianist", play.Get("GameManager.CurrJob"));
 			Assert.Equal("Ann", play.Get("GameManager.PlayerName"));
 		}
