@@ -56,7 +56,7 @@ namespace DreamLife.Tests
 		}
 
 		[Fact]
-		public void ProgrammerCountsADifferenceOnceAndLosesOnTheSecondWrongClick()
+		public void ProgrammerCountsADifferenceOnceLosesOnTheSecondWrongClickAndPaysEighty()
 		{
 			using Play play = Employee("BlockB");
 			play.Do(ToProgrammer + "\nclick LeftButton1\nclick LeftButton1\nclick RightButton1");
@@ -64,7 +64,10 @@ namespace DreamLife.Tests
 			string lost = play.Do("click LeftCode\nclick RightCode\nwait 3");
 			Assert.Contains("GameOverTitle: Not good enough", lost);
 			Assert.Contains("GameOverReward: This is your reward: / 80 Dc", lost);
-			Assert.Equal(80, play.Get("ProgrammerMinigameManager.Reward"));
+			// the reward taken with a double click is paid once
+			play.Do("press ClickTakeReward\npress ClickTakeReward\nwait 8");
+			Assert.Equal(380, play.Get("GameManager.Money"));
+			Assert.Equal(3, ((int[])play.Get("GameManager.UnlockJobArchievement"))[1]);
 		}
 
 		[Fact]
