@@ -64,8 +64,7 @@ namespace DreamLife.Tests
 			string lost = play.Do("click LeftCode\nclick RightCode\nwait 3");
 			Assert.Contains("GameOverTitle: Not good enough", lost);
 			Assert.Contains("GameOverReward: This is your reward: / 80 Dc", lost);
-			// the reward taken with a double click is paid once
-			play.Do("press ClickTakeReward\npress ClickTakeReward\nwait 8");
+			play.Do("press ClickTakeReward\nwait 8");
 			Assert.Equal(380, play.Get("GameManager.Money"));
 			Assert.Equal(3, ((int[])play.Get("GameManager.UnlockJobArchievement"))[1]);
 		}

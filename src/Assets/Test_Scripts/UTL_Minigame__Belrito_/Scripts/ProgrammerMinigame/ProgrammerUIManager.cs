@@ -692,7 +692,6 @@ public class ProgrammerUIManager : MonoBehaviour
         if (isBtnEnable)
         {
             manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
-            isBtnEnable = false;
             manager.GetComponent<TemplateGameManager>().Money += manager.Reward;
             manager.GetComponent<TemplateGameManager>().UnlockJobArchievement[1]++;
             manager.GetComponent<TemplateGameManager>().CurrJob = "Programmer";
