@@ -352,7 +352,11 @@ namespace UnityEngine
 
 		static bool Overlap(Component a, Component b)
 		{
-			Rect ra = Bounds(a), rb = Bounds(b);
+			return Overlap(Bounds(a), Bounds(b));
+		}
+
+		static bool Overlap(Rect ra, Rect rb)
+		{
 			return ra.xMin < rb.xMax && rb.xMin < ra.xMax && ra.yMin < rb.yMax && rb.yMin < ra.yMax;
 		}
 
@@ -374,13 +378,14 @@ namespace UnityEngine
 					float push = b.x + b.width / 2f < w.x + w.width / 2f ? w.xMin - b.xMax : w.xMax - b.xMin;
 					body.transform.position = body.transform.position + new Vector3(push, 0f, 0f);
 				}
+			List<Rect> boxes = live.Select(Bounds).ToList();
 			HashSet<(Component, Component)> now = new HashSet<(Component, Component)>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
 					Component a = live[i], b = live[j];
 					if (a.gameObject == b.gameObject || (a is Collider) != (b is Collider)) continue;
-					if ((IsTrigger(a) || IsTrigger(b)) && Overlap(a, b)) now.Add((a, b));
+					if ((IsTrigger(a) || IsTrigger(b)) && Overlap(boxes[i], boxes[j])) now.Add((a, b));
 				}
 			foreach (var pair in contacts.ToList())
 				if (!now.Contains(pair))
