@@ -199,6 +199,9 @@ namespace DreamLife.Host
 			Spot(root, "Bed", "Bed", -0.288f, 0.4f);
 			Spot(root, "Door", "BlockC", 3.3f);
 			SkillItemSpots(root);
+			// where BlockManager has no spot for him (at the story's end, from the Classroom) he stands inside the door
+			BlockManager block = root.GetComponent<BlockManager>();
+			block.BoyObj.transform.localPosition = block.GirlObj.transform.localPosition = new Vector3(2.83f, 0f, 0f);
 		}
 	}
 }
