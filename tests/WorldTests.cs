@@ -139,8 +139,8 @@ namespace DreamLife.Tests
 		[Fact]
 		public void TheSettingsChangeTheVolumesAndTheNextSaveHoldsThem()
 		{
-			using Play play = Play.Continue(Employee("BlockB", 0f));
-			play.Do("press ClickSettingButton\nwait 1");
+			using Play play = Play.Continue(Employee("BlockA", 0f));
+			play.Do("key A hold 2.4\npress ClickEnter\nwait 3\npress ClickSettingButton\nwait 1");
 			Assert.Equal("SettingMode", play.Get("GameManager.Status"));
 			play.Do("slide SliderMusic 0.2\nslide SliderSound 0.4");
 			Assert.Equal(0.2f, play.Get("GameManager.AudioManager.MusicSrc.volume"));

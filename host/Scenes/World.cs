@@ -87,8 +87,9 @@ namespace DreamLife.Host
 			if (friends >= 0) ui.Story = Story(uiObj, root, friends, talkers ?? new (string, float)[0]);
 			Fill(ui, uiParts.Length > 0 ? uiParts : new[] { "-ShopObj" });
 			for (int i = 1; i <= 6; i++) Wire(Field<GameObject>(ui, "NextBtnReminder" + i), ui, "ClickNextBtnReminder" + i);
-			SliderTo(ui.SliderMusic, audio, "ChangeMusic");
-			SliderTo(ui.SliderSound, audio, "ChangeSound");
+			// the sliders reach the audio the game plays through: GameManager.Awake hands it on from scene to scene
+			ui.SliderMusic.onValueChanged.AddListener(v => game.AudioManager.ChangeMusic());
+			ui.SliderSound.onValueChanged.AddListener(v => game.AudioManager.ChangeSound());
 
 			Camera cam = MainCamera(root);
 			CameraPrototypeScript follow = cam.gameObject.AddComponent<CameraPrototypeScript>();
