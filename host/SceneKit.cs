@@ -128,5 +128,12 @@ namespace DreamLife.Host
 		{
 			return (T)script.GetType().GetField(name).GetValue(script);
 		}
+
+		/// <summary>Sets a script's public field by its name, as the scene's inspector does; returns the value.</summary>
+		static T SetField<T>(object script, string name, T value)
+		{
+			script.GetType().GetField(name).SetValue(script, value);
+			return value;
+		}
 	}
 }

@@ -1,50 +1,10 @@
 // Stands in for the TeacherMinigame and FireFighterMinigame scene files (jobs 25 and 26).
 using UnityEngine;
-using UnityEngine.UI;
 
 namespace DreamLife.Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The question panel: its "Description" text (which the scripts rewrite) and its Yes/No buttons.</summary>
-		static void QuestionPanel(GameObject question, MonoBehaviour ui)
-		{
-			Label(question, "Description", "Do you want to learn how to play?");
-			Wire(Obj("YesBtn", question), ui, "ClickYesQuestionButton");
-			Wire(Obj("NoBtn", question), ui, "ClickNoQuestionButton");
-		}
-
-		/// <summary>The game over panel with its texts and the take reward button.</summary>
-		static GameObject GameOverPanel(GameObject parent, MonoBehaviour ui)
-		{
-			GameObject panel = Obj("GameOverObj", parent);
-			Obj("GameOverTitle", panel).AddComponent<Text>();
-			Obj("GameOverDescription", panel).AddComponent<Text>();
-			Obj("GameOverReward", panel).AddComponent<Text>();
-			Wire(Obj("TakeRewardBtn", panel), ui, "ClickTakeReward");
-			return panel;
-		}
-
-		/// <summary>The pause button, and the pause menu with the volume sliders and the back button.</summary>
-		static void PauseMenu(GameObject parent, MonoBehaviour ui, Slider music, Slider sound)
-		{
-			Wire(Obj("PauseBtn", parent), ui, "ClickPauseBtn");
-			GameObject menu = Obj("PauseMenuUI", parent);
-			menu.AddComponent<Animator>();
-			music.transform.SetParent(menu.transform);
-			sound.transform.SetParent(menu.transform);
-			SliderTo(music, ui, "ChangeSound");
-			SliderTo(sound, ui, "ChangeSound");
-			Wire(Obj("BackPauseBtn", menu), ui, "ClickBackPauseBtn");
-		}
-
-		static Slider NewSlider(GameObject parent, string name)
-		{
-			GameObject go = Obj(name, parent);
-			go.AddComponent<Image>();
-			return go.AddComponent<Slider>();
-		}
-
 		[Scene("TeacherMinigame")]
 		static void TeacherMinigame()
 		{
@@ -68,26 +28,18 @@ namespace DreamLife.Host
 			TeacherAudioScript audio = Add<TeacherAudioScript>(Obj("TeacherAudio", root));
 			audio.MusicSrc.Play();
 
+			// The teacher's script names its description's next button and its tutorial's next buttons otherwise, and
+			// types the tutorial in a text of its own (HowToPlayAnimationDescription, a placeholder).
 			GameObject uiObj = Obj("TeacherUI", root);
-			GameObject question = Obj("Question", uiObj);
-			GameObject description = Obj("Description", uiObj);
-			Label(description, "DescriptionText", "Your students learn while they are awake. Keep them awake until the time is up.");
 			TeacherPopUpUiScript ui = uiObj.AddComponent<TeacherPopUpUiScript>();
-			ui.Question = question;
-			ui.Description = description;
-			ui.GameOverObj = GameOverPanel(uiObj, ui);
-			ui.GameOverTitle = ui.GameOverObj.transform.FindChild("GameOverTitle").GetComponent<Text>();
-			ui.GameOverDescription = ui.GameOverObj.transform.FindChild("GameOverDescription").GetComponent<Text>();
-			ui.GameOverReward = ui.GameOverObj.transform.FindChild("GameOverReward").GetComponent<Text>();
-			ui.SliderMusic = NewSlider(uiObj, "SliderMusic");
-			ui.SliderSound = NewSlider(uiObj, "SliderSound");
-			PauseMenu(uiObj, ui, ui.SliderMusic, ui.SliderSound);
-			ui.PauseMenuUI = uiObj.transform.FindChild("PauseMenuUI").GetComponent<Animator>();
+			QuestionPanel(ui, uiObj);
+			DescriptionPanel(ui, uiObj, "DescriptionText", "Your students learn while they are awake. Keep them awake until the time is up.",
+				"NextBtnDescription", "ClickNextBtnDescription");
+			GameOverPanel(ui, uiObj);
+			PauseMenu(ui, uiObj);
 			Fill(ui, new string[0]);
 			ui.SampleChar = students[1];
-			QuestionPanel(question, ui);
-			Wire(Obj("NextBtnDescription", description), ui, "ClickNextBtnDescription");
-			for (int i = 1; i <= 7; i++) Wire(Field<GameObject>(ui, "NextButton" + i), ui, "ClickNextButton" + i);
+			NextButtons(ui, "NextButton", "ClickNextButton");
 
 			root.AddComponent<TemplateGameManager>();
 			TeacherMinigameScript game = root.AddComponent<TeacherMinigameScript>();
@@ -148,32 +100,18 @@ namespace DreamLife.Host
 			BoxCollider2D spray = water.AddComponent<BoxCollider2D>();
 			spray.size = new Vector2(0.5f, 0.5f);
 			spray.isTrigger = true;
-			GameObject question = Obj("Question", uiObj);
-			GameObject description = Obj("Description", uiObj);
-			Label(description, "DescriptionText", "Fire! Put out the fires in the building before the time is up.");
-			GameObject explain = Obj("HowToPlayAnimationDescription", uiObj);
-			explain.AddComponent<Animator>();
 
 			FireFighterUIManager ui = uiObj.AddComponent<FireFighterUIManager>();
 			ui.TargetBlackBox = target.GetComponent<Animator>();
-			ui.Question = question;
-			ui.Description = description;
-			ui.HowToPlayAnimationDescription = explain.GetComponent<Animator>();
-			ui.TxtAnimationDescription = Obj("TxtAnimationDescription", explain).AddComponent<Text>();
-			ui.GameOverObj = GameOverPanel(uiObj, ui);
-			ui.GameOverTitle = ui.GameOverObj.transform.FindChild("GameOverTitle").GetComponent<Text>();
-			ui.GameOverDescription = ui.GameOverObj.transform.FindChild("GameOverDescription").GetComponent<Text>();
-			ui.GameOverReward = ui.GameOverObj.transform.FindChild("GameOverReward").GetComponent<Text>();
+			QuestionPanel(ui, uiObj);
+			DescriptionPanel(ui, uiObj, "DescriptionText", "Fire! Put out the fires in the building before the time is up.");
+			HowToPlayAnimation(ui, uiObj);
+			GameOverPanel(ui, uiObj);
 			ui.Water = water.AddComponent<WaterCaliber>();
 			ui.TutorialFire = fires[0];
-			ui.SliderMusic = NewSlider(uiObj, "SliderMusic");
-			ui.SliderSound = NewSlider(uiObj, "SliderSound");
-			PauseMenu(uiObj, ui, ui.SliderMusic, ui.SliderSound);
-			ui.PauseMenuUI = uiObj.transform.FindChild("PauseMenuUI").GetComponent<Animator>();
+			PauseMenu(ui, uiObj);
 			Fill(ui, new string[0]);
-			QuestionPanel(question, ui);
-			Wire(Obj("NextBtn", description), ui, "ClickNextButton");
-			for (int i = 1; i <= 5; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
+			NextButtons(ui, "NextBtn", "ClickNextBtn");
 
 			// added after the UI manager: its Start sets the sliders, whose ChangeSound reads the manager that the UI's Start finds
 			root.AddComponent<TemplateGameManager>();

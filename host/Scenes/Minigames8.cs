@@ -6,63 +6,6 @@ namespace DreamLife.Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The parts both of these minigames' UI managers share: question, description, game over, pause.</summary>
-		static class Work8
-		{
-			public static GameObject Question(GameObject parent, MonoBehaviour ui)
-			{
-				GameObject question = Obj("Question", parent);
-				Label(question, "Description", "Do you want to learn how to play?");
-				Wire(Obj("YesBtn", question), ui, "ClickYesQuestionButton");
-				Wire(Obj("NoBtn", question), ui, "ClickNoQuestionButton");
-				return question;
-			}
-
-			public static GameObject Description(GameObject parent, MonoBehaviour ui, string text)
-			{
-				GameObject description = Obj("Description", parent);
-				Label(description, "DescriptionText", text);
-				Wire(Obj("NextBtn", description), ui, "ClickNextButton");
-				return description;
-			}
-
-			public static GameObject GameOver(GameObject parent, MonoBehaviour ui, out Text title, out Text description, out Text reward)
-			{
-				GameObject panel = Obj("GameOverObj", parent);
-				title = Obj("GameOverTitle", panel).AddComponent<Text>();
-				description = Obj("GameOverDescription", panel).AddComponent<Text>();
-				reward = Obj("GameOverReward", panel).AddComponent<Text>();
-				Wire(Obj("TakeRewardBtn", panel), ui, "ClickTakeReward");
-				return panel;
-			}
-
-			/// <summary>The pause button, and the pause menu with the volume sliders and its back button.</summary>
-			public static Animator Pause(GameObject parent, MonoBehaviour ui, out Slider music, out Slider sound)
-			{
-				Wire(Obj("PauseBtn", parent), ui, "ClickPauseBtn");
-				GameObject menu = Obj("PauseMenuUI", parent);
-				music = SliderTo(Slider(menu, "SliderMusic"), ui, "ChangeSound");
-				sound = SliderTo(Slider(menu, "SliderSound"), ui, "ChangeSound");
-				Wire(Obj("BackPauseBtn", menu), ui, "ClickBackPauseBtn");
-				return menu.AddComponent<Animator>();
-			}
-
-			static Slider Slider(GameObject parent, string name)
-			{
-				GameObject go = Obj(name, parent);
-				go.AddComponent<Image>();
-				return go.AddComponent<Slider>();
-			}
-
-			/// <summary>The typed tutorial text, on the panel that shows it.</summary>
-			public static Animator Explain(GameObject parent, out Text text)
-			{
-				GameObject explain = Obj("HowToPlayAnimationDescription", parent);
-				text = Obj("TxtAnimationDescription", explain).AddComponent<Text>();
-				return explain.AddComponent<Animator>();
-			}
-		}
-
 		[Scene("ProgrammerMinigame")]
 		static void ProgrammerMinigame()
 		{
@@ -96,19 +39,19 @@ namespace DreamLife.Host
 			// starts before the game manager: its Start hides the differences, then SetGame(0) shows them for the tutorial.
 			GameObject uiObj = Obj("ProgrammerUI", root);
 			ProgrammerUIManager ui = root.AddComponent<ProgrammerUIManager>();
-			ui.Question = Work8.Question(uiObj, ui);
-			ui.Description = Work8.Description(uiObj, ui, "A programmer checks the code: find the three places where the right code differs from the left one.");
-			ui.HowToPlayAnimationDescription = Work8.Explain(uiObj, out ui.TxtAnimationDescription);
+			QuestionPanel(ui, uiObj);
+			DescriptionPanel(ui, uiObj, "DescriptionText", "A programmer checks the code: find the three places where the right code differs from the left one.");
+			HowToPlayAnimation(ui, uiObj);
 			ui.TimerUI = Obj("TimerUI", uiObj).AddComponent<Text>();
 			ui.RightUI = Obj("RightUI", uiObj).AddComponent<Text>();
 			ui.WrongUI = Obj("WrongUI", uiObj).AddComponent<Text>();
-			ui.GameOverObj = Work8.GameOver(uiObj, ui, out ui.GameOverTitle, out ui.GameOverDescription, out ui.GameOverReward);
-			ui.PauseMenuUI = Work8.Pause(uiObj, ui, out ui.SliderMusic, out ui.SliderSound);
+			GameOverPanel(ui, uiObj);
+			PauseMenu(ui, uiObj);
 			ui.Code = previews;
 			ui.LeftButtonPos = left;
 			ui.RightButtonPos = right;
 			Fill(ui, new string[0]);
-			for (int i = 1; i <= 12; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
+			NextButtons(ui, "NextBtn", "ClickNextBtn");
 
 			root.AddComponent<TemplateGameManager>();
 			ProgrammerMinigameManager game = root.AddComponent<ProgrammerMinigameManager>();
@@ -171,21 +114,21 @@ namespace DreamLife.Host
 			// The UI manager sits on the root: its ChangeSound reads the TemplateGameManager from its own object.
 			GameObject uiObj = Obj("PianistUI", root);
 			PianistUIManager ui = root.AddComponent<PianistUIManager>();
-			ui.Question = Work8.Question(uiObj, ui);
-			ui.Description = Work8.Description(uiObj, ui, "A pianist plays the tones as they reach the keys: press Q, W or E (or click the key) when a tone is on it.");
-			ui.HowToPlayAnimationDescription = Work8.Explain(uiObj, out ui.TxtAnimationDescription);
+			QuestionPanel(ui, uiObj);
+			DescriptionPanel(ui, uiObj, "DescriptionText", "A pianist plays the tones as they reach the keys: press Q, W or E (or click the key) when a tone is on it.");
+			HowToPlayAnimation(ui, uiObj);
 			ui.TxtTimer = Obj("TxtTimer", uiObj).AddComponent<Text>();
 			ui.TxtScore = Obj("TxtScore", uiObj).AddComponent<Text>();
 			ui.TxtCombo = Obj("TxtCombo", uiObj).AddComponent<Text>();
 			GameObject alert = Obj("AlertObj", uiObj);
 			alert.AddComponent<Image>();
 			ui.AlertObj = alert.AddComponent<Animator>();
-			ui.GameOverObj = Work8.GameOver(uiObj, ui, out ui.GameOverTitle, out ui.GameOverDescription, out ui.GameOverReward);
-			ui.PauseMenuUI = Work8.Pause(uiObj, ui, out ui.SliderMusic, out ui.SliderSound);
+			GameOverPanel(ui, uiObj);
+			PauseMenu(ui, uiObj);
 			ui.TutorialTone = tutorialTone;
 			ui.TextBtn = keyTexts;
 			Fill(ui, new string[0]);
-			for (int i = 1; i <= 9; i++) Wire(Field<GameObject>(ui, "NextBtn" + i), ui, "ClickNextBtn" + i);
+			NextButtons(ui, "NextBtn", "ClickNextBtn");
 
 			root.AddComponent<TemplateGameManager>();
 			PianistMinigameManager game = root.AddComponent<PianistMinigameManager>();

@@ -19,21 +19,9 @@ namespace DreamLife.Host
 
 			AccountantUIManager ui = Obj("AccountantUI", root).AddComponent<AccountantUIManager>();
 			// the how-to-play question and its pages
-			ui.Question = Obj("Question", ui.gameObject);
-			Label(ui.Question, "Description", "Do you want to learn how to play?");
-			Wire(Obj("YesBtn", ui.Question), ui, "ClickYesQuestionButton");
-			Wire(Obj("NoBtn", ui.Question), ui, "ClickNoQuestionButton");
-			ui.Description = Obj("Description", ui.gameObject);
-			Label(ui.Description, "TxtHowToPlay", "Check the bills of the office: drag a paper from the files and judge whether its totals are right.");
-			Wire(Obj("NextBtn", ui.Description), ui, "ClickNextButton");
-			ui.HowToPlayAnimationDescription = Obj("HowToPlayAnimationDescription", ui.gameObject).AddComponent<Animator>();
-			ui.TxtAnimationDescription = Obj("TxtAnimationDescription", ui.HowToPlayAnimationDescription.gameObject).AddComponent<Text>();
-			for (int i = 1; i <= 5; i++)
-			{
-				GameObject next = Obj("NextBtn" + i, ui.gameObject);
-				Wire(next, ui, "ClickNextBtn" + i);
-				typeof(AccountantUIManager).GetField("NextBtn" + i).SetValue(ui, next);
-			}
+			QuestionPanel(ui, ui.gameObject);
+			DescriptionPanel(ui, ui.gameObject, "TxtHowToPlay", "Check the bills of the office: drag a paper from the files and judge whether its totals are right.");
+			HowToPlayAnimation(ui, ui.gameObject);
 			// the office: the files with the small paper, the place it is dragged to, the bill and the two buttons
 			GameObject files = Obj("Files", root, null, -4f, -2f);
 			GameObject smallPaper = Obj("SmallPaper", files);
@@ -64,20 +52,11 @@ namespace DreamLife.Host
 			ui.WrongBtn = wrong.AddComponent<WrongBtnScript>();
 			ui.WrongBtn.tempCol = new Color(0.5f, 0.5f, 0.5f);
 
-			// the game over panel and the pause menu
-			ui.GameOverObj = Obj("GameOver", ui.gameObject);
-			ui.GameOverTitle = Obj("GameOverTitle", ui.GameOverObj).AddComponent<Text>();
-			ui.GameOverDescription = Obj("GameOverDescription", ui.GameOverObj).AddComponent<Text>();
-			ui.GameOverReward = Obj("GameOverReward", ui.GameOverObj).AddComponent<Text>();
-			Wire(Obj("TakeRewardBtn", ui.GameOverObj), ui, "ClickTakeReward");
-			ui.PauseMenuUI = Obj("PauseMenuUI", ui.gameObject).AddComponent<Animator>();
-			ui.SliderMusic = Obj("SliderMusic", ui.PauseMenuUI.gameObject).AddComponent<Slider>();
-			ui.SliderSound = Obj("SliderSound", ui.PauseMenuUI.gameObject).AddComponent<Slider>();
-			SliderTo(ui.SliderMusic, ui, "ChangeSound");
-			SliderTo(ui.SliderSound, ui, "ChangeSound");
-			Wire(Obj("BackPauseBtn", ui.PauseMenuUI.gameObject), ui, "ClickBackPauseBtn");
-			Wire(Obj("PauseBtn", ui.gameObject), ui, "ClickPauseBtn");
+			// the game over panel (named "GameOver" here), the pause menu, and the tutorial's next buttons
+			GameOverPanel(ui, ui.gameObject, "GameOver");
+			PauseMenu(ui, ui.gameObject);
 			Fill(ui, new string[0]);
+			NextButtons(ui, "NextBtn", "ClickNextBtn");
 
 			AccountMinigameManager manager = root.AddComponent<AccountMinigameManager>();
 			manager.UiManager = ui;
@@ -97,21 +76,9 @@ namespace DreamLife.Host
 
 			EntrepreneurUIManager ui = Obj("EntrepreneurUI", root).AddComponent<EntrepreneurUIManager>();
 			// the how-to-play question and its pages
-			ui.Question = Obj("Question", ui.gameObject);
-			Label(ui.Question, "Description", "Do you want to learn how to play?");
-			Wire(Obj("YesBtn", ui.Question), ui, "ClickYesQuestionButton");
-			Wire(Obj("NoBtn", ui.Question), ui, "ClickNoQuestionButton");
-			ui.Description = Obj("Description", ui.gameObject);
-			Label(ui.Description, "TxtHowToPlay", "Keep the bookstore: sell your books to the customers for the best price.");
-			Wire(Obj("NextBtn", ui.Description), ui, "ClickNextButton");
-			ui.HowToPlayAnimationDescription = Obj("HowToPlayAnimationDescription", ui.gameObject).AddComponent<Animator>();
-			ui.TxtAnimationDescription = Obj("TxtAnimationDescription", ui.HowToPlayAnimationDescription.gameObject).AddComponent<Text>();
-			for (int i = 1; i <= 13; i++)
-			{
-				GameObject next = Obj("NextBtn" + i, ui.gameObject);
-				Wire(next, ui, "ClickNextBtn" + i);
-				typeof(EntrepreneurUIManager).GetField("NextBtn" + i).SetValue(ui, next);
-			}
+			QuestionPanel(ui, ui.gameObject);
+			DescriptionPanel(ui, ui.gameObject, "TxtHowToPlay", "Keep the bookstore: sell your books to the customers for the best price.");
+			HowToPlayAnimation(ui, ui.gameObject);
 			// the shop: the customer, what he says, the three choices and the earned-money pop-up
 			ui.Customer = Obj("Customer", root, null, 0f, 1f);
 			ui.Customer.AddComponent<SpriteRenderer>();
@@ -125,20 +92,11 @@ namespace DreamLife.Host
 			earned.AddComponent<Text>();
 			ui.InputEarnText = earned.AddComponent<Animator>();
 
-			// the game over panel and the pause menu
-			ui.GameOverObj = Obj("GameOver", ui.gameObject);
-			ui.GameOverTitle = Obj("GameOverTitle", ui.GameOverObj).AddComponent<Text>();
-			ui.GameOverDescription = Obj("GameOverDescription", ui.GameOverObj).AddComponent<Text>();
-			ui.GameOverReward = Obj("GameOverReward", ui.GameOverObj).AddComponent<Text>();
-			Wire(Obj("TakeRewardBtn", ui.GameOverObj), ui, "ClickTakeReward");
-			ui.PauseMenuUI = Obj("PauseMenuUI", ui.gameObject).AddComponent<Animator>();
-			ui.SliderMusic = Obj("SliderMusic", ui.PauseMenuUI.gameObject).AddComponent<Slider>();
-			ui.SliderSound = Obj("SliderSound", ui.PauseMenuUI.gameObject).AddComponent<Slider>();
-			SliderTo(ui.SliderMusic, ui, "ChangeSound");
-			SliderTo(ui.SliderSound, ui, "ChangeSound");
-			Wire(Obj("BackPauseBtn", ui.PauseMenuUI.gameObject), ui, "ClickBackPauseBtn");
-			Wire(Obj("PauseBtn", ui.gameObject), ui, "ClickPauseBtn");
+			// the game over panel (named "GameOver" here), the pause menu, and the tutorial's next buttons
+			GameOverPanel(ui, ui.gameObject, "GameOver");
+			PauseMenu(ui, ui.gameObject);
 			Fill(ui, new string[0]);
+			NextButtons(ui, "NextBtn", "ClickNextBtn");
 
 			EntrepreneurMinigameManager manager = root.AddComponent<EntrepreneurMinigameManager>();
 			manager.UiManager = ui;
