@@ -41,7 +41,6 @@ namespace UnityEngine
 		readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
 
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-		public Vector3 GetPosition(int index) { return positions.TryGetValue(index, out Vector3 p) ? p : new Vector3(); }
 	}
 
 	public class TextMesh : Component
@@ -68,7 +67,6 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(name); LastTrigger = name; TriggerCount++; }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public bool GetTrigger(string name) { return triggers.Contains(name); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 	}
@@ -76,8 +74,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public AudioClip clip;
-		public bool loop;
 		public bool isPlaying { get; private set; }
 
 		public void Play() { isPlaying = true; }
@@ -122,6 +118,5 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float gravityScale;
 	}
 }

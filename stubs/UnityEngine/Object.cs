@@ -80,8 +80,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -154,11 +152,6 @@ namespace UnityEngine
 				EngineLoop.Report("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
 		public static GameObject Find(string name)
 		{
 			return EngineLoop.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
@@ -204,23 +197,9 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return owner.GetComponent(type);
-		}
-
-		public T[] GetComponents<T>() where T : class
-		{
-			return owner.GetComponents<T>();
-		}
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			owner.SendMessage(methodName, value, options);
-		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -275,19 +254,9 @@ namespace UnityEngine
 			return children.FirstOrDefault(c => c.name == childName);
 		}
 
-		public Transform Find(string childName)
-		{
-			return FindChild(childName);
-		}
-
 		public void Translate(float x, float y, float z)
 		{
 			localPosition = localPosition + new Vector3(x, y, z);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return children.ToList().GetEnumerator();
 		}
 	}
 
@@ -295,7 +264,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 
-		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class Coroutine

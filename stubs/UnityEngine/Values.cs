@@ -27,7 +27,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; z = 0f; }
 
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -97,15 +96,12 @@ namespace UnityEngine
 		public static void InitState(int seed) { generator = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
-		public static float value { get { return (float)generator.NextDouble(); } }
 	}
 
 	public static class Time
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return EngineLoop.FrameStep * timeScale; } }
-		public static float fixedDeltaTime { get { return EngineLoop.FrameStep; } }
-		public static float time { get { return (float)EngineLoop.ScaledTime; } }
 	}
 
 	public class WaitForSeconds
@@ -116,7 +112,7 @@ namespace UnityEngine
 
 	public class WaitForEndOfFrame { }
 
-	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, WSAPlayerX86, WSAPlayerX64, Android, LinuxPlayer }
+	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, WSAPlayerX86, WSAPlayerX64, Android }
 
 	public static class Application
 	{
@@ -135,7 +131,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, A, D, E, Q, S, W, Escape, Space, Return }
+	public enum KeyCode { None, A, D, E, Q, S, W, Escape }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -147,7 +143,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		internal static bool mouseWentDown, mouseWentUp, mouseHeld;
 
@@ -158,16 +154,12 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touchList[index]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-		public static bool GetMouseButton(int button) { return mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return mouseWentDown; }
-		public static bool GetMouseButtonUp(int button) { return mouseWentUp; }
 
 		/// <summary>Set by the host: a key goes down or up before the next frame.</summary>
 		public static void SetKey(KeyCode key, bool pressed)
 		{
 			if (pressed && held.Add(key)) down.Add(key);
-			if (!pressed && held.Remove(key)) up.Add(key);
+			if (!pressed) held.Remove(key);
 		}
 
 		/// <summary>Set by the host: the mouse button at a screen point (screen and world share units here).</summary>
@@ -195,7 +187,6 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			down.Clear();
-			up.Clear();
 			mouseWentDown = mouseWentUp = false;
 			for (int i = touchList.Count - 1; i >= 0; i--)
 			{
@@ -210,7 +201,6 @@ namespace UnityEngine
 		{
 			held.Clear();
 			down.Clear();
-			up.Clear();
 			touchList.Clear();
 			mouseWentDown = mouseWentUp = mouseHeld = false;
 		}
