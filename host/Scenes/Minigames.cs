@@ -1,7 +1,8 @@
-// The parts that the six minigame scenes (Minigames7-9) build alike for their UI managers: the how-to-play question,
-// the description page, the panel the tutorial is typed on, the tutorial's next buttons, the game over panel and the
-// pause menu. The six scripts name these parts' fields and methods alike, so each helper sets the UI manager's fields
-// by their names, as the scene's inspector does; where a script names them otherwise, the scene passes its names.
+// Stands in for the parts that the six minigame scene files (Minigames7-9) build alike for their UI managers: the
+// how-to-play question, the description page, the panel the tutorial is typed on, the tutorial's next buttons, the
+// game over panel and the pause menu. The six scripts name these parts' fields and methods alike, so each helper
+// sets the UI manager's fields by their names, as the scene's inspector does; where a script names them otherwise,
+// the scene passes its names.
 using UnityEngine;
 using UnityEngine.UI;
 
