@@ -78,9 +78,10 @@ namespace DreamLife.Tests
 		[Fact]
 		public void MidnightTakesThePlayerToTheApartmentAndTheNextDay()
 		{
-			using Play play = Play.Continue(Employee("BlockC", 0f, ("Hour", 23), ("Minutes", 50), ("Day", 7), ("Date", 30), ("Month", 12)));
+			using Play play = Play.Continue(Employee("BlockB", 0f, ("Hour", 23), ("Minutes", 50), ("Day", 7), ("Date", 30), ("Month", 12)));
 			Assert.Contains("OverSleepReminderTxt: You past your night walking to your apartement", play.Do("wait 8"));
 			Assert.Contains("scene loaded: Apartement", play.Do("wait 2"));
+			Assert.Equal("AudioApartement", play.Get("GameManager.AudioManager.tag"));
 			Assert.Equal(6, play.Get("GameManager.Hour"));
 			Assert.Equal(420, play.Get("GameManager.Money"));
 			Assert.Equal(-0.288f, X(play));

@@ -337,8 +337,8 @@ public class GameManager : MonoBehaviour {
 			AudioManager = GameObject.FindGameObjectWithTag("AudioSchool").GetComponent<BlockAudioManager>();
 			AudioManager.Manager = this;
 		}
-		else if((lastScene == "BlockA" && (gameObject.tag != "SchoolHallObj" && gameObject.tag != "DormitoryObj")) 
-		|| lastScene == "BlockB" || (lastScene == "BlockC" && gameObject.tag != "ApartementObj") || lastScene == "BlockD")
+		else if(gameObject.tag != "ApartementObj" && ((lastScene == "BlockA" && (gameObject.tag != "SchoolHallObj" && gameObject.tag != "DormitoryObj")) 
+		|| lastScene == "BlockB" || (lastScene == "BlockC" && gameObject.tag != "ApartementObj") || lastScene == "BlockD"))
 		{
 			Destroy(AudioManager.gameObject);
 			
