@@ -4216,7 +4216,7 @@ public class StoryScript : MonoBehaviour {
                 RightCharacterImg.GetComponent<Image>().sprite = CharlesSprite;
                 RightCharacterImg.SetTrigger("Show");
                 TxtDialogName.gameObject.SetActive(true);
-                TxtDialogName.text = "Charless";
+                TxtDialogName.text = "Charles";
             } else if(part == 10) {
                 RightCharacterImg.SetTrigger("Hide");
                 TxtDialogName.gameObject.SetActive(false);
