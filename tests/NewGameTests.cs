@@ -52,10 +52,11 @@ namespace DreamLife.Tests
 		}
 
 		[Fact]
-		public void NoToTheReminderGoesStraightToPlay()
+		public void AnEmptyNameKeepsTheDefaultAndNoToTheReminderGoesStraightToPlay()
 		{
 			using Play play = new Play();
-			play.Do(ToDormitory + "\nclick TxtDialog\nwait 4.1");
+			play.Do(ToDormitory.Replace("type InputName Alya\n", "") + "\nclick TxtDialog\nwait 4.1");
+			Assert.Equal("Player", play.Get("GameManager.PlayerName"));
 			for (int i = 0; i < 7; i++) play.Do("click DialogBg\nwait 0.1\nclick DialogBg\nwait 0.1");
 			play.Do("wait 2\npress ClickNoReminderAnim\nwait 1.1");
 			Assert.Equal("InGameMode", play.Get("GameManager.Status"));

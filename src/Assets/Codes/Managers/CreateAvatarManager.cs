@@ -151,7 +151,10 @@ public class CreateAvatarManager : MonoBehaviour {
 			AudioManager.PlaySound(AudioManager.ButtonClip);
 
 			isBtnEnable = false;
-			playerName = InputName.text;
+			if(InputName.text != "")
+			{
+				playerName = InputName.text;
+			}
 
 			LoadingObj.SetActive(true);
 			Destroy(GameObject.Find("EventSystem"));
