@@ -40,7 +40,7 @@ namespace DreamLife.Host
 			go.AddComponent<Image>().color = new Color(1f, 1f, 1f, 0.8f);
 			go.AddComponent<BoxCollider>();
 			Button button = go.AddComponent<Button>();
-			button.colors = new ColorBlock { normalColor = Color.white, pressedColor = new Color(0.6f, 0.6f, 0.6f), highlightedColor = Color.white, disabledColor = Color.white, colorMultiplier = 1f };
+			button.colors = new ColorBlock { normalColor = Color.white, pressedColor = new Color(0.6f, 0.6f, 0.6f) };
 			Label(go, name + "Key", key);
 			return button;
 		}

@@ -38,28 +38,22 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
-
-		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
+		public void SetPosition(int index, Vector3 position) { }
 	}
 
 	public class TextMesh : Component
 	{
 		public string text = string.Empty;
-		public Color color = Color.white;
 	}
 
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
 	}
 
 	public class Animator : Behaviour
 	{
 		readonly HashSet<string> triggers = new HashSet<string>();
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		/// <summary>The last trigger set and how many were set, for the host to show.</summary>
 		public string LastTrigger { get; private set; }
@@ -67,8 +61,7 @@ namespace UnityEngine
 
 		public void SetTrigger(string name) { triggers.Add(name); LastTrigger = name; TriggerCount++; }
 		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class AudioSource : Behaviour
@@ -93,7 +86,6 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
 	}
 
@@ -104,15 +96,11 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 offset;
 		public Vector2 size = new Vector2(1f, 1f);
 	}
 
 	/// <summary>A body that static solid (non-trigger, no body of their own) colliders stop: the loop pushes it back out along x.</summary>
-	public class Rigidbody : Component
-	{
-		public bool isKinematic;
-	}
+	public class Rigidbody : Component { }
 
 	public class Rigidbody2D : Component
 	{

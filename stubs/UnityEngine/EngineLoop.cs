@@ -342,12 +342,12 @@ namespace UnityEngine
 		internal static Rect Bounds(Component c)
 		{
 			Vector3 p = c.transform.position, s = c.transform.lossyScale;
-			Vector2 size, offset;
-			if (c is BoxCollider b3) { size = new Vector2(b3.size.x, b3.size.y); offset = new Vector2(b3.center.x, b3.center.y); }
-			else if (c is BoxCollider2D b2) { size = b2.size; offset = b2.offset; }
-			else { size = new Vector2(1f, 1f); offset = new Vector2(0f, 0f); }
+			Vector2 size;
+			if (c is BoxCollider b3) size = new Vector2(b3.size.x, b3.size.y);
+			else if (c is BoxCollider2D b2) size = b2.size;
+			else size = new Vector2(1f, 1f);
 			float w = Math.Abs(size.x * s.x), h = Math.Abs(size.y * s.y);
-			return new Rect(p.x + offset.x * s.x - w / 2f, p.y + offset.y * s.y - h / 2f, w, h);
+			return new Rect(p.x - w / 2f, p.y - h / 2f, w, h);
 		}
 
 		static bool Overlap(Component a, Component b)

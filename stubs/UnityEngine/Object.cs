@@ -140,16 +140,12 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
 			{
 				MethodInfo m = EngineLoop.FindMethod(b.GetType(), methodName);
 				if (m == null) continue;
-				received = true;
 				EngineLoop.Call(b, m, value);
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				EngineLoop.Report("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
 		public static GameObject Find(string name)
@@ -241,8 +237,6 @@ namespace UnityEngine
 				return new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
 			}
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index)
 		{

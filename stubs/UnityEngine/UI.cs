@@ -9,9 +9,7 @@ namespace UnityEngine.Events
 	{
 		readonly List<Action> listeners = new List<Action>();
 
-		public IReadOnlyList<Action> Listeners { get { return listeners; } }
 		public void AddListener(Action call) { listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke() { foreach (Action a in listeners.ToArray()) a(); }
 	}
 
@@ -20,7 +18,6 @@ namespace UnityEngine.Events
 		readonly List<Action<T>> listeners = new List<Action<T>>();
 
 		public void AddListener(Action<T> call) { listeners.Add(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 		public void Invoke(T value) { foreach (Action<T> a in listeners.ToArray()) a(value); }
 	}
 }
@@ -47,14 +44,13 @@ namespace UnityEngine.UI
 
 	public struct ColorBlock
 	{
-		public Color normalColor, highlightedColor, pressedColor, disabledColor;
-		public float colorMultiplier, fadeDuration;
+		public Color normalColor, pressedColor;
 	}
 
 	public class Selectable : Behaviour
 	{
 		public bool interactable = true;
-		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white, colorMultiplier = 1f, fadeDuration = 0.1f };
+		public ColorBlock colors = new ColorBlock { normalColor = Color.white, pressedColor = Color.white };
 	}
 
 	public class Button : Selectable

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -84,7 +83,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 	}
@@ -138,7 +136,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input
@@ -274,7 +271,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Transform transform;
-		public Collider collider;
 	}
 
 	public static class Physics
@@ -282,7 +278,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			Component c = EngineLoop.HitTest(ray.origin, true);
-			hit = c == null ? new RaycastHit() : new RaycastHit { point = new Vector3(ray.origin.x, ray.origin.y, c.transform.position.z), transform = c.transform, collider = (Collider)c };
+			hit = c == null ? new RaycastHit() : new RaycastHit { point = new Vector3(ray.origin.x, ray.origin.y, c.transform.position.z), transform = c.transform };
 			return c != null;
 		}
 	}
