@@ -1,5 +1,4 @@
-// Jobs 18, 19, 20 and 23 of shared/JOBS.md: the apartment's skill items, the shop, the phone and the achievements,
-// played through the host from a saved game.
+// The apartment's skill items, the shop, the phone and the achievements, played through the host from a saved game.
 using System;
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Jobs 1-8 of shared/JOBS.md: the splash screen and the main menu, played through the host.
+// The splash screen and the main menu, played through the host.
 using UnityEngine;
 using Xunit;
 

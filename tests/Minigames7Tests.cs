@@ -1,4 +1,4 @@
-// Jobs 24-26 of shared/JOBS.md: the work hours, the teacher and the fire fighter minigames, and the player's data
+// The work hours, the teacher and the fire fighter minigames, and the player's data
 // through a minigame, played through the host from an Employee's save in BlockA or BlockB.
 using System;
 using System.Linq;

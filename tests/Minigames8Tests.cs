@@ -1,4 +1,4 @@
-// Jobs 27 and 28 of shared/JOBS.md: the programmer minigame from BlockB and the pianist minigame from BlockC,
+// The programmer minigame from BlockB and the pianist minigame from BlockC,
 // played through the host from a save of an Employee at 8:00.
 using System.Linq;
 using Xunit;

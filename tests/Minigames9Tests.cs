@@ -1,4 +1,4 @@
-// Jobs 29-30 of shared/JOBS.md: the accountant and entrepreneur minigames, entered from BlockD as an Employee and
+// The accountant and entrepreneur minigames, entered from BlockD as an Employee and
 // played back to BlockD through the host; then the rules they rest on.
 using System;
 using System.Collections.Generic;

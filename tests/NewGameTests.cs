@@ -1,4 +1,4 @@
-// Jobs 4, 9, 10 and 14 of shared/JOBS.md: the avatar, the prologue and the tutorial in the Dormitory, walking,
+// The avatar, the prologue and the tutorial in the Dormitory, walking,
 // and continuing a saved game, played through the host.
 using UnityEngine;
 using Xunit;

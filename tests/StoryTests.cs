@@ -1,4 +1,4 @@
-// Jobs 11-13 of shared/JOBS.md: the school days, the RIASEC result, the side stories and the school hours, played
+// The school days, the RIASEC result, the side stories and the school hours, played
 // through the host (the answers are StoryScript's Click...Btn methods; a tap on the dialogue shows the whole line,
 // the next tap the next line).
 using Xunit;

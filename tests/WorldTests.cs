@@ -1,5 +1,4 @@
-// Jobs 15, 16, 17, 21 and 22 of shared/JOBS.md: doors, time, sleep, settings and quitting in the world,
-// played through the host.
+// Doors, time, sleep, settings and quitting in the world, played through the host.
 using UnityEngine;
 using Xunit;
 
