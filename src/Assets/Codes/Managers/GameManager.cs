@@ -338,7 +338,7 @@ public class GameManager : MonoBehaviour {
 			AudioManager.Manager = this;
 		}
 		else if(gameObject.tag != "ApartementObj" && ((lastScene == "BlockA" && (gameObject.tag != "SchoolHallObj" && gameObject.tag != "DormitoryObj")) 
-		|| lastScene == "BlockB" || (lastScene == "BlockC" && gameObject.tag != "ApartementObj") || lastScene == "BlockD"))
+		|| lastScene == "BlockB" || lastScene == "BlockC" || lastScene == "BlockD"))
 		{
 			Destroy(AudioManager.gameObject);
 			
