@@ -1,4 +1,4 @@
-// Stands in for the TeacherMinigame and FireFighterMinigame scene files (jobs 25 and 26).
+// Stands in for the TeacherMinigame and FireFighterMinigame scene files.
 using UnityEngine;
 
 namespace DreamLife.Host

@@ -1,4 +1,4 @@
-// Stands in for the ProgrammerMinigame and PianisMinigame scene files (jobs 27 and 28).
+// Stands in for the ProgrammerMinigame and PianisMinigame scene files.
 using UnityEngine;
 using UnityEngine.UI;
 
