@@ -172,7 +172,7 @@ namespace DreamLife.Host
 			if (script == null) throw new HostError("no active script has " + target);
 			MethodInfo m = script.GetType().GetMethod(method);
 			ParameterInfo[] ps = m.GetParameters();
-			m.Invoke(script, ps.Length == 0 ? null : new[] { Convert.ChangeType(arg, ps[0].ParameterType, CultureInfo.InvariantCulture) });
+			m.Invoke(script, ps.Length == 0 ? null : new[] { Convert.ChangeType(arg ?? throw new HostError("missing argument"), ps[0].ParameterType, CultureInfo.InvariantCulture) });
 		}
 
 		void Click(Vector3 at)
@@ -227,7 +227,7 @@ namespace DreamLife.Host
 
 		void Key(string name, string how, float seconds)
 		{
-			KeyCode key = Enum.Parse<KeyCode>(name, true);
+			if (!Enum.TryParse(name, true, out KeyCode key)) throw new HostError("unknown key " + name + " (A, D, S, W, Q, E, Escape)");
 			if (how != "up")
 			{
 				Input.SetKey(key, true);

@@ -35,10 +35,10 @@ namespace DreamLife.Host
 			ProgrammerAudioManager audio = Add<ProgrammerAudioManager>(Obj("ProgrammerAudio", root));
 			audio.MusicSrc.Play();
 
-			// The UI manager sits on the root: its ChangeSound reads the TemplateGameManager from its own object. It
-			// starts before the game manager: its Start hides the differences, then SetGame(0) shows them for the tutorial.
+			// The UI manager starts before the game manager: its Start hides the differences, then SetGame(0) shows them
+			// for the tutorial.
 			GameObject uiObj = Obj("ProgrammerUI", root);
-			ProgrammerUIManager ui = root.AddComponent<ProgrammerUIManager>();
+			ProgrammerUIManager ui = uiObj.AddComponent<ProgrammerUIManager>();
 			QuestionPanel(ui, uiObj);
 			DescriptionPanel(ui, uiObj, "DescriptionText", "A programmer checks the code: find the three places where the right code differs from the left one.");
 			HowToPlayAnimation(ui, uiObj);
@@ -111,9 +111,8 @@ namespace DreamLife.Host
 			PianistAudioManager audio = Add<PianistAudioManager>(Obj("PianistAudio", root));
 			audio.MusicSrc.Play();
 
-			// The UI manager sits on the root: its ChangeSound reads the TemplateGameManager from its own object.
 			GameObject uiObj = Obj("PianistUI", root);
-			PianistUIManager ui = root.AddComponent<PianistUIManager>();
+			PianistUIManager ui = uiObj.AddComponent<PianistUIManager>();
 			QuestionPanel(ui, uiObj);
 			DescriptionPanel(ui, uiObj, "DescriptionText", "A pianist plays the tones as they reach the keys: press Q, W or E (or click the key) when a tone is on it.");
 			HowToPlayAnimation(ui, uiObj);

@@ -218,7 +218,7 @@ public class EnterButtonScript : MonoBehaviour {
 					}
 				}
 			} else {
-				if (manager.GetComponent<GameManager>().Hour >= 12 || manager.GetComponent<GameManager> ().Hour >= 12 ) {
+				if (manager.GetComponent<GameManager>().Hour < 6 || manager.GetComponent<GameManager> ().Hour >= 12 ) {
 					if (nextScene == "TeacherMinigame" || nextScene == "FireFighterMinigame" || nextScene == "AccountantMinigame" || nextScene == "PianisMinigame" || nextScene == "EntrepreneurMinigame" || nextScene == "ProgrammerMinigame" ) {
 						isBtnEnable = false;
 						manager.CurrPlayer.GetComponent<PlayerPrototypeScript>().IdlePosition();

@@ -214,12 +214,11 @@ public class PhoneUIScript : MonoBehaviour {
             if (maxValue < tempArray [i]) {
                 maxValue = tempArray [i];
             }
-
-            SliderRiasec [i].value = tempArray[i];
         }
 
         for (int i = 0; i < 6; i++) {
             SliderRiasec [i].maxValue = maxValue + 2;
+            SliderRiasec [i].value = tempArray[i];
         }
 
         Vector3 tempPos = new Vector3 ();

@@ -582,8 +582,9 @@ public class BlockUIManagerScript : MonoBehaviour {
 
 	IEnumerator WaitForQuitMenu()
 	{
+		string lastStatus = manager.Status;
 		manager.Status = "QuitMode";
-		if (manager.Status == "InGameMode")
+		if (lastStatus == "InGameMode")
 		{
 			BlackBox.SetTrigger("HalfFirstFadeIn");
 			yield return new WaitForSeconds(0.5f);
@@ -617,6 +618,11 @@ public class BlockUIManagerScript : MonoBehaviour {
 			manager.Status = "PhoneMode";
 			isPhoneMode = false;
 		}
+		else
+		{
+			BlackBox.SetTrigger("HalfLastFadeOut");
+			manager.Status = "InGameMode";
+		}
 	}
 
 	public void ClickYesBtnQuitUI()
@@ -625,6 +631,7 @@ public class BlockUIManagerScript : MonoBehaviour {
 		{
 		    manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
 
+			isBtnEnable = false;
 			manager.SaveData();
 			SceneManager.LoadSceneAsync("MainMenu");
 		}

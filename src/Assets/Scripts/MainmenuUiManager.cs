@@ -66,14 +66,13 @@ public class MainmenuUiManager : MonoBehaviour
         StartCoroutine(WaitForStart());
     }
 
-    private void FixedUpdate()
+    private void Update()
     {
         manager.VolumeMusic = SliderMusic.value;
         manager.VolumeSound = SliderSound.value;
 
         if (Input.GetKeyDown(KeyCode.Escape) && isBtnEnable)
         {
-            manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
             if (!isQuit && manager.Status == "MainMenuMode")
             {
                 ClickQuitBtn();
@@ -88,6 +87,7 @@ public class MainmenuUiManager : MonoBehaviour
             }
             else if (manager.Status == "QuitMenuMode")
             {
+                manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
                 ClickYesQuitBtn();
             }
         }

@@ -487,9 +487,9 @@ public class StoryScript : MonoBehaviour {
                 }
 
                 if(text[i] == '<' && text[i+11] == '8') {
-                    string tempText = "<color=red>8AM</color>";
+                    string tempText = "<color=red>8 AM</color>";
                     TxtDialogText.text += tempText;
-                    i += tempText.Length+1;
+                    i += tempText.Length;
                 } else if (text[i] == '<' && text[i+11] == 'M') {
                     string tempText = "<color=red>Monday-Friday</color>";
                     TxtDialogText.text += tempText;

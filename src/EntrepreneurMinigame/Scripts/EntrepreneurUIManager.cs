@@ -1042,6 +1042,7 @@ public class EntrepreneurUIManager : MonoBehaviour {
     public void ClickTakeReward() {
         if (isBtnEnable) {
             manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
+            isBtnEnable = false;
 
             //Add to money
             manager.GetComponent<TemplateGameManager>().Money += manager.Reward;

@@ -166,6 +166,11 @@ public class ButtonToneScript : MonoBehaviour {
 		if (other.tag == "Tone") {
 			manager.IsTouchWithTone = false;
 			button = null;
+			foreach (GameObject key in GameObject.FindGameObjectsWithTag ("Button")) {
+				if (key.GetComponent<ButtonToneScript> ().button) {
+					manager.IsTouchWithTone = true;
+				}
+			}
 		}
 	}
 }

@@ -847,6 +847,12 @@ public class GameManager : MonoBehaviour {
 		// get game condition
 		GameCondition				= tm.GameCondition;
 
+		// get story scene
+		StoryScene					= tm.StoryScene;
+
+		// get side story
+		DoneSideStory				= tm.DoneSideStory;
+
 		// get curr job
 		CurrJob						= tm.CurrJob;
 
@@ -856,6 +862,9 @@ public class GameManager : MonoBehaviour {
 
 		// get player name
 		PlayerName					= tm.PlayerName;
+		
+		// check the player is over sleep
+		IsOverSleep					= tm.IsOverSleep;
 	}
 
 	// start game timer

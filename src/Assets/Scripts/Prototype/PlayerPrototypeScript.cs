@@ -52,11 +52,13 @@ public class PlayerPrototypeScript : MonoBehaviour {
                 {
                     MoveLeft();
                     manager.UiManager.LeftBtn.color = manager.UiManager.PressedBtnColor;
+                    manager.UiManager.RightBtn.color = manager.UiManager.NormalBtnColor;
                 }
                 else
                 {
                     MoveRight();
                     manager.UiManager.RightBtn.color = manager.UiManager.PressedBtnColor;
+                    manager.UiManager.LeftBtn.color = manager.UiManager.NormalBtnColor;
                 }
                 isKeyWalk = true;
             }

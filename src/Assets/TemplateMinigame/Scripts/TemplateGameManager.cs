@@ -42,6 +42,9 @@ public class TemplateGameManager : MonoBehaviour {
 	string playerName;
 	int[] unlockJobArchievement = new int[6];
 	int[] unlockItemSkillArchievement = new int[8];
+	int storyScene;
+	int[] doneSideStory = new int[4];
+	bool isOverSleep;
 
 	public string CurrPlayer{get{return currPlayer;}set{currPlayer=value;}}
 	public int HeadIndex{get{return headIndex;}set{headIndex=value;}}
@@ -84,6 +87,9 @@ public class TemplateGameManager : MonoBehaviour {
 	public float VolumeSound{get{return volumeSound;}set{volumeSound=value;}}
 	public float VolumeMusic{get{return volumeMusic;}set{volumeMusic=value;}}
 	public string PlayerName{get{return playerName;}set{playerName=value;}}
+	public int StoryScene{get{return storyScene;}set{storyScene=value;}}
+	public int[] DoneSideStory{get{return doneSideStory;}set{doneSideStory=value;}}
+	public bool IsOverSleep{get{return isOverSleep;}set{isOverSleep=value;}}
 
 	void Awake(){
 		if (GameObject.FindGameObjectWithTag ("BlockAObj") && gameObject.tag == "TeacherMinigameManager") {
@@ -142,6 +148,9 @@ public class TemplateGameManager : MonoBehaviour {
 		WorkTimes += 2;
 		GameCondition = manager.GameCondition;
 		CurrJob = manager.CurrJob;
+		StoryScene = manager.StoryScene;
+		DoneSideStory = manager.DoneSideStory;
+		IsOverSleep = manager.IsOverSleep;
 		VolumeMusic=manager.VolumeMusic;
 		VolumeSound=manager.VolumeSound;
 		Destroy (manager.gameObject);

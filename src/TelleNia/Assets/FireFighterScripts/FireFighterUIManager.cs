@@ -605,6 +605,7 @@ public class FireFighterUIManager : MonoBehaviour
         if(isBtnEnable)
         {
             manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
+            isBtnEnable = false;
             manager.GetComponent<TemplateGameManager>().Money += manager.Reward;
             manager.GetComponent<TemplateGameManager>().UnlockJobArchievement[3]++;
             manager.GetComponent<TemplateGameManager>().CurrJob = "Fire Fighter";

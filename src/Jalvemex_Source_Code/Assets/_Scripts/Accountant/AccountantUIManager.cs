@@ -552,6 +552,7 @@ public class AccountantUIManager: MonoBehaviour {
 	public void ClickTakeReward() {
 		if(isBtnEnable) {
 			manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
+			isBtnEnable = false;
 			manager.GetComponent<TemplateGameManager>().Money += manager.Reward;
 			manager.GetComponent<TemplateGameManager>().UnlockJobArchievement[0]++;
 			manager.GetComponent<TemplateGameManager>().CurrJob = "Accountant";

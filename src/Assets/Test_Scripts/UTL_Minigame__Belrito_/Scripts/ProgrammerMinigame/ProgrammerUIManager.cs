@@ -122,7 +122,7 @@ public class ProgrammerUIManager : MonoBehaviour
             manager.AudioManager.MusicSrc.volume = manager.GetComponent<TemplateGameManager>().VolumeMusic;
             for (int i = 0; i < manager.AudioManager.SoundSrc.Length; i++)
             {
-                manager.AudioManager.SoundSrc[i].volume = GetComponent<TemplateGameManager>().VolumeSound;
+                manager.AudioManager.SoundSrc[i].volume = manager.GetComponent<TemplateGameManager>().VolumeSound;
             }
         }
     }
@@ -692,6 +692,7 @@ public class ProgrammerUIManager : MonoBehaviour
         if (isBtnEnable)
         {
             manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
+            isBtnEnable = false;
             manager.GetComponent<TemplateGameManager>().Money += manager.Reward;
             manager.GetComponent<TemplateGameManager>().UnlockJobArchievement[1]++;
             manager.GetComponent<TemplateGameManager>().CurrJob = "Programmer";

@@ -107,7 +107,9 @@ public class TeacherMinigameCharacterScript : MonoBehaviour {
                     int ranum = Random.Range(1,2);
                     yield return new WaitForSeconds(ranum);
                     // Adding score
-                    manager.Score++;
+                    if(!isHeadSleep && manager.Status == "InGameMode"){
+                        manager.Score++;
+                    }
                     
                 }
 

@@ -51,8 +51,8 @@ public class TeacherMinigameScript : MonoBehaviour {
 
     // The method to randomize character to sleep every 1-6 seconds interval
     private IEnumerator PreparationInGame(){
-        float delay = Random.Range(1f, 6f);
         while(timer > 0){
+            float delay = Random.Range(1f, 6f);
             yield return new WaitForSeconds(delay);
             int runum = 0;
             do{

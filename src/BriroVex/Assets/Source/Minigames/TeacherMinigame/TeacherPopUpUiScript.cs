@@ -648,6 +648,7 @@ public class TeacherPopUpUiScript : MonoBehaviour {
         if(isBtnEnable){
             // Activate condition
             manager.AudioManager.PlaySound(manager.AudioManager.ButtonClip);
+            isBtnEnable = false;
             manager.GetComponent<TemplateGameManager>().Money += manager.Reward;
             manager.GetComponent<TemplateGameManager>().UnlockJobArchievement[5]++;
             manager.GetComponent<TemplateGameManager>().CurrJob = "Teacher";

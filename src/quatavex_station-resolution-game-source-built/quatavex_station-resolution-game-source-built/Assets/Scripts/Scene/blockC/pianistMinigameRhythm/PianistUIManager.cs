@@ -186,7 +186,7 @@ public class PianistUIManager : MonoBehaviour
         {
             manager.GetComponent<TemplateGameManager>().VolumeMusic = manager.UiManager.SliderMusic.value;
             manager.GetComponent<TemplateGameManager>().VolumeSound = manager.UiManager.SliderSound.value;
-            manager.AudioManager.MusicSrc.volume = GetComponent<TemplateGameManager>().VolumeMusic;
+            manager.AudioManager.MusicSrc.volume = manager.GetComponent<TemplateGameManager>().VolumeMusic;
             for (int i = 0; i < manager.AudioManager.SoundSrc.Length; ++i)
             {
                 manager.AudioManager.SoundSrc[i].volume = manager.GetComponent<TemplateGameManager>().VolumeSound;
