@@ -190,6 +190,20 @@ namespace DreamLife.Tests
 		}
 
 		[Fact]
+		public void TheStatusPageShowsAValueRaisedPastItsLastMaximum()
+		{
+			using Play play = In("Apartement", ("UnlockItemSkill7", "unlock"), ("SocialValue", 7), ("CurrXPos", 2.35f));
+			const string Status = "press ClickPhone\nwait 1\npress ClickPersonalBtn\nwait 1.1";
+			play.Do(Status + "\npress ClickBackPersonalToMainContent\nwait 1.1\npress ClickBackToGameBtn\nwait 1");
+			Assert.Equal(9f, play.Get("PhoneUIScript.SliderRiasec.3.maxValue"));
+			play.Do("press ClickEnter\nwait 3.1\npress ClickEnter\nwait 3.1\npress ClickEnter\nwait 3.1");
+			Assert.Equal(10, play.Get("GameManager.SocialValue"));
+			play.Do(Status);
+			Assert.Equal(12f, play.Get("PhoneUIScript.SliderRiasec.3.maxValue"));
+			Assert.Equal(10f, play.Get("PhoneUIScript.SliderRiasec.3.value"));
+		}
+
+		[Fact]
 		public void TheFifthUseOrJobPopsItsAchievementUpAndLightsIt()
 		{
 			using Play play = In("Apartement", ("UnlockItemSkill5", "unlock"), ("UnlockItemSkillArchievement5", 4), ("UnlockJobArchievement4", 5), ("CurrXPos", 1.05f));

@@ -53,7 +53,8 @@ namespace DreamLife.Tests
 
 		static void BackWithTheReward(Play play, string block)
 		{
-			string back = play.Do("press ClickTakeReward\nwait 6.5");
+			// a double click is paid once
+			string back = play.Do("press ClickTakeReward\npress ClickTakeReward\nwait 6.5");
 			Assert.Contains("scene loaded: " + block, back);
 			Assert.Equal(block + "Obj", play.Get("GameManager.tag"));
 		}
@@ -126,7 +127,7 @@ namespace DreamLife.Tests
 		[Fact]
 		public void TeacherLosesWithSleepingStudentsIsPaidFiftyAndTheFifthWorkUnlocksTheAchievement()
 		{
-			using Play play = AtWork("BlockA", TeacherDoor, ("UnlockJobArchievement5", 4));
+			using Play play = AtWork("BlockA", TeacherDoor, ("UnlockJobArchievement5", 4), ("DoneSideStory2", 1));
 			EnterAndPlay(play);
 			string lesson = play.Do("wait 56");
 			Assert.Contains("GameOverTitle: Need Some Improvement", lesson);
@@ -143,6 +144,7 @@ namespace DreamLife.Tests
 			Assert.Equal(2, PlayerPrefs.GetInt("LegRightIndex"));
 			Assert.Equal(5, PlayerPrefs.GetInt("UnlockJobArchievement5"));
 			Assert.Equal(4, PlayerPrefs.GetInt("UnlockItemSkillArchievement2"));
+			Assert.Equal(1, PlayerPrefs.GetInt("DoneSideStory2"));
 		}
 
 		[Fact]

@@ -32,8 +32,9 @@ namespace DreamLife.Tests
 			Assert.Contains("scene loaded: ProgrammerMinigame", play.Do(ToProgrammer));
 			Assert.Contains("RightUI: 1 / 3", play.Do("click LeftButton1"));
 			Assert.Contains("WrongUI: 1 / 2", play.Do("click RightCode"));
-			play.Do("press ClickPauseBtn\nwait 1.5");
+			play.Do("press ClickPauseBtn\nwait 1.5\nslide SliderSound 0.5");
 			Assert.Equal("PauseMode", play.Get("ProgrammerMinigameManager.Status"));
+			Assert.Equal(0.5f, play.Get("ProgrammerAudioManager.SoundSrc.0.volume"));
 			play.Do("press ClickBackPauseBtn\nwait 1.5");
 			Assert.Equal("InGameMode", play.Get("ProgrammerMinigameManager.Status"));
 			string won = play.Do("click RightButton2\nclick LeftButton3\nwait 3.5");
@@ -64,7 +65,8 @@ namespace DreamLife.Tests
 			string lost = play.Do("click LeftCode\nclick RightCode\nwait 3");
 			Assert.Contains("GameOverTitle: Not good enough", lost);
 			Assert.Contains("GameOverReward: This is your reward: / 80 Dc", lost);
-			play.Do("press ClickTakeReward\nwait 8");
+			// the reward taken with a double click is paid once
+			play.Do("press ClickTakeReward\npress ClickTakeReward\nwait 8");
 			Assert.Equal(380, play.Get("GameManager.Money"));
 			Assert.Equal(3, ((int[])play.Get("GameManager.UnlockJobArchievement"))[1]);
 		}
@@ -141,6 +143,18 @@ namespace DreamLife.Tests
 		}
 
 		[Fact]
+		public void PianistPlaysAToneWhileAnotherLeavesItsKeyUnplayed()
+		{
+			using Play play = Employee("BlockC");
+			play.Do("key A hold 1.2\npress ClickEnter\nwait 5");
+			// the second tone falls just behind the first, on the next key
+			UnityEngine.GameObject.Find("Tone2").transform.position -= new UnityEngine.Vector3(0f, 4f, 0f);
+			// the first has left Q unplayed while the second is still on W
+			play.Do("press ClickNoQuestionButton\nwait 5\nwait 0.28\nkey W");
+			Assert.Equal(102, play.Get("PianistMinigameManager.Score"));
+		}
+
+		[Fact]
 		public void PianistTutorialPlaysTheToneOnWAndPauseSetsTheVolume()
 		{
 			using Play play = Employee("BlockC");
@@ -153,8 +167,9 @@ namespace DreamLife.Tests
 			for (int i = 4; i <= 8; i++) play.Do("press ClickNextBtn" + i + "\nwait 5");
 			Assert.Contains("Description: Do you still want to learn the tutorial?", play.Do("press ClickNextBtn9\nwait 7"));
 
-			play.Do("press ClickNoQuestionButton\nwait 4\npress ClickPauseBtn\nwait 1.5\nslide SliderSound 0.3");
+			play.Do("press ClickNoQuestionButton\nwait 4\npress ClickPauseBtn\nwait 1.5\nslide SliderSound 0.3\nslide SliderMusic 0.4");
 			Assert.Equal(0.3f, play.Get("PianistAudioManager.SoundSrc.0.volume"));
+			Assert.Equal(0.4f, play.Get("PianistAudioManager.MusicSrc.volume"));
 			Assert.Equal(0.3f, play.Get("TemplateGameManager.VolumeSound"));
 			play.Do("press ClickBackPauseBtn\nwait 1.5");
 			Assert.Equal("InGameMode", play.Get("PianistMinigameManager.Status"));

@@ -32,7 +32,8 @@ namespace DreamLife.Tests
 
 		static void AssertBackInBlockD(Play play, string lastScene, string job, int achievement, int money)
 		{
-			string back = play.Do("press ClickTakeReward\nwait 6.5");
+			// a double click is paid once
+			string back = play.Do("press ClickTakeReward\npress ClickTakeReward\nwait 6.5");
 			Assert.Contains("scene loaded: BlockD", back);
 			Assert.Equal(lastScene, play.Get("GameManager.LastScene"));
 			Assert.Equal(money, play.Get("GameManager.Money"));

@@ -152,6 +152,27 @@ namespace DreamLife.Tests
 		}
 
 		[Fact]
+		public void NoToTheQuitDialogInPlayGoesBackToPlay()
+		{
+			using Play play = Play.Continue(Employee("BlockA", 0f));
+			play.Do("press ClickQuitBtn\nwait 1");
+			Assert.Equal("QuitMode", play.Get("GameManager.Status"));
+			play.Do("press ClickNoBtnQuitUI\nwait 1");
+			Assert.Equal("InGameMode", play.Get("GameManager.Status"));
+			play.Do("press ClickSettingButton\nwait 1");
+			Assert.Equal("SettingMode", play.Get("GameManager.Status"));
+		}
+
+		[Fact]
+		public void AnUnknownKeyOrAMissingNumberIsToldAndPlayGoesOn()
+		{
+			using Play play = Play.Continue(Employee("BlockA", 0f));
+			Assert.Contains("? unknown key X", play.Do("key X"));
+			Assert.Contains("? missing argument", play.Do("press EnableJobAchievement"));
+			Assert.Equal("InGameMode", play.Get("GameManager.Status"));
+		}
+
+		[Fact]
 		public void QuittingFromThePhoneSavesAndContinueComesBack()
 		{
 			using Play play = Play.Continue(Employee("BlockD", 0.5f));
