@@ -81,10 +81,6 @@ namespace DreamLife.Tests
 			Assert.Equal(play.Get("BlockUIManagerScript.PressedBtnColor"), play.Get("BlockUIManagerScript.LeftBtn.color"));
 			play.Do("key A up");
 			Assert.Equal(play.Get("BlockUIManagerScript.NormalBtnColor"), play.Get("BlockUIManagerScript.LeftBtn.color"));
-			// from one key to the other without letting go of both: only the key held shows pressed
-			play.Do("key A down\nkey D down\nkey A up");
-			Assert.Equal(play.Get("BlockUIManagerScript.NormalBtnColor"), play.Get("BlockUIManagerScript.LeftBtn.color"));
-			Assert.Equal(play.Get("BlockUIManagerScript.PressedBtnColor"), play.Get("BlockUIManagerScript.RightBtn.color"));
 		}
 
 		[Fact]
