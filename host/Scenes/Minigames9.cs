@@ -14,7 +14,7 @@ namespace DreamLife.Host
 			Obj("EventSystem", root);
 			root.AddComponent<TemplateGameManager>();
 
-			AccoutantAudioManager audio = Add<AccoutantAudioManager>(Obj("AccountantAudio", root));
+			AccountantAudioManager audio = Add<AccountantAudioManager>(Obj("AccountantAudio", root));
 			audio.MusicSrc.Play();
 
 			AccountantUIManager ui = Obj("AccountantUI", root).AddComponent<AccountantUIManager>();

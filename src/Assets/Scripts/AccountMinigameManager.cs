@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class AccountMinigameManager : MonoBehaviour
 {
     public AccountantUIManager UiManager;
-    public AccoutantAudioManager AudioManager;
+    public AccountantAudioManager AudioManager;
 
     private string status;
     private int timer = 50;

@@ -2,7 +2,7 @@ using System. Collections;
 using System. Collections. Generic;
 using UnityEngine;
 
-public class AccoutantAudioManager: MonoBehaviour {
+public class AccountantAudioManager: MonoBehaviour {
 
 	public AudioSource MusicSrc;
 	public AudioSource[] SoundSrc = new AudioSource[2];
