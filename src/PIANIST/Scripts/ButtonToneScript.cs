@@ -4,7 +4,7 @@ using System.Collections;
 public class ButtonToneScript : MonoBehaviour {
 
 	PianistMinigameManager manager;
-	GameObject button;
+	GameObject tone;
 
 	void Start ()
 	{
@@ -16,18 +16,18 @@ public class ButtonToneScript : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64
 			|| Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
 			if (manager.Status == "InGameMode") {
-				if (button && manager.IsTouchWithTone) {
-					if (Input.GetKeyDown (KeyCode.Q) && button.GetComponent<ToneScript> ().RightButton == "Button1") {
+				if (tone && manager.IsTouchWithTone) {
+					if (Input.GetKeyDown (KeyCode.Q) && tone.GetComponent<ToneScript> ().RightButton == "Button1") {
 						manager.IsTone = true;
-						button = null;
+						tone = null;
 						StartCoroutine (ClickAnim ());
-					} else if (Input.GetKeyDown (KeyCode.W) && button.GetComponent<ToneScript> ().RightButton == "Button2") {
+					} else if (Input.GetKeyDown (KeyCode.W) && tone.GetComponent<ToneScript> ().RightButton == "Button2") {
 						manager.IsTone = true;
-						button = null;
+						tone = null;
 						StartCoroutine (ClickAnim ());
-					} else if (Input.GetKeyDown (KeyCode.E) && button.GetComponent<ToneScript> ().RightButton == "Button3") {
+					} else if (Input.GetKeyDown (KeyCode.E) && tone.GetComponent<ToneScript> ().RightButton == "Button3") {
 						manager.IsTone = true;
-						button = null;
+						tone = null;
 						StartCoroutine (ClickAnim ());
 					} else if (Input.GetKeyDown (KeyCode.Q) && name == "Button1" || Input.GetKeyDown (KeyCode.W) && name == "Button2"
 						|| Input.GetKeyDown (KeyCode.E) && name == "Button3") {
@@ -92,10 +92,10 @@ public class ButtonToneScript : MonoBehaviour {
 	{
 		if (Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64
 			|| Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
-			if (button && manager.Status == "InGameMode") {
-				if (manager.IsTouchWithTone && button.GetComponent<ToneScript> ().RightButton == gameObject.name) {
+			if (tone && manager.Status == "InGameMode") {
+				if (manager.IsTouchWithTone && tone.GetComponent<ToneScript> ().RightButton == gameObject.name) {
 					manager.IsTone = true;
-					button = null;
+					tone = null;
 					StartCoroutine (ClickAnim ());
 				}
 			} else if (manager.Status == "InGameMode") {
@@ -120,11 +120,11 @@ public class ButtonToneScript : MonoBehaviour {
 
 	void OnTouchDown ()
 	{
-		if (button && manager.Status == "InGameMode") {
-			if (manager.IsTouchWithTone && button.GetComponent<ToneScript> ().RightButton == gameObject.name) {
-				print(button.GetComponent<ToneScript>().RightButton);
+		if (tone && manager.Status == "InGameMode") {
+			if (manager.IsTouchWithTone && tone.GetComponent<ToneScript> ().RightButton == gameObject.name) {
+				print(tone.GetComponent<ToneScript>().RightButton);
 				manager.IsTone = true;
-				button = null;
+				tone = null;
 				StartCoroutine (ClickAnim ());
 			}
 		} else if (manager.Status == "InGameMode") {
@@ -157,7 +157,7 @@ public class ButtonToneScript : MonoBehaviour {
 	{
 		if (other.tag == "Tone") {
 			manager.IsTouchWithTone = true;
-			button = other.gameObject;
+			tone = other.gameObject;
 		}
 	}
 
@@ -165,9 +165,9 @@ public class ButtonToneScript : MonoBehaviour {
 	{
 		if (other.tag == "Tone") {
 			manager.IsTouchWithTone = false;
-			button = null;
+			tone = null;
 			foreach (GameObject key in GameObject.FindGameObjectsWithTag ("Button")) {
-				if (key.GetComponent<ButtonToneScript> ().button) {
+				if (key.GetComponent<ButtonToneScript> ().tone) {
 					manager.IsTouchWithTone = true;
 				}
 			}
