@@ -54,12 +54,12 @@ public class TeacherMinigameScript : MonoBehaviour {
         while(timer > 0){
             float delay = Random.Range(1f, 6f);
             yield return new WaitForSeconds(delay);
-            int runum = 0;
+            int index = 0;
             do{
-                runum = Random.Range(0, Character.Length);
+                index = Random.Range(0, Character.Length);
                 yield return null;
-            }while(Character[runum].IsSleep);
-            StartCoroutine(Character[runum].SleepAnimation());
+            }while(Character[index].IsSleep);
+            StartCoroutine(Character[index].SleepAnimation());
         }
     }
 
