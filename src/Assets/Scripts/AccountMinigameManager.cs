@@ -236,9 +236,9 @@ public class AccountMinigameManager : MonoBehaviour
 
             UiManager.TxtQuantity[a].text = qty[a].ToString();
 
-            int random_flag = Random.Range(0, 100);
+            int chance = Random.Range(0, 100);
 
-            if (random_flag < 70)
+            if (chance < 70)
             {
                 totalPrice[a] = qty[a] * price[a];
             }
