@@ -139,8 +139,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("BlockAObj") && GameObject.FindGameObjectWithTag("BlockAObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from block A
-			GameManager gmList = GameObject.FindGameObjectWithTag("BlockAObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("BlockAObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("BlockAObj"));
 			
@@ -151,8 +151,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("BlockBObj") && GameObject.FindGameObjectWithTag("BlockBObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from block B
-			GameManager gmList = GameObject.FindGameObjectWithTag("BlockBObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("BlockBObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("BlockBObj"));
 			
@@ -163,8 +163,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("BlockCObj") && GameObject.FindGameObjectWithTag("BlockCObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from block C
-			GameManager gmList = GameObject.FindGameObjectWithTag("BlockCObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("BlockCObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("BlockCObj"));
 			
@@ -175,8 +175,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("BlockDObj") && GameObject.FindGameObjectWithTag("BlockDObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from block D
-			GameManager gmList = GameObject.FindGameObjectWithTag("BlockDObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("BlockDObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("BlockDObj"));
 			
@@ -187,8 +187,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("SchoolHallObj") && GameObject.FindGameObjectWithTag("SchoolHallObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from school hall
-			GameManager gmList = GameObject.FindGameObjectWithTag("SchoolHallObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("SchoolHallObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("SchoolHallObj"));
 			
@@ -199,8 +199,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("ApartementObj") && GameObject.FindGameObjectWithTag("ApartementObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from apartement
-			GameManager gmList = GameObject.FindGameObjectWithTag("ApartementObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("ApartementObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("ApartementObj"));
 			
@@ -211,8 +211,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("ClassroomObj") && GameObject.FindGameObjectWithTag("ClassroomObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from classroom
-			GameManager gmList = GameObject.FindGameObjectWithTag("ClassroomObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("ClassroomObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("ClassroomObj"));
 			
@@ -223,8 +223,8 @@ public class GameManager : MonoBehaviour {
 		if(GameObject.FindGameObjectWithTag("DormitoryObj") && GameObject.FindGameObjectWithTag("DormitoryObj").GetComponent<GameManager>() != GetComponent<GameManager>())
 		{
 			// from dormitory
-			GameManager gmList = GameObject.FindGameObjectWithTag("DormitoryObj").GetComponent<GameManager>();
-			GetFromManager(gmList);
+			GameManager gm = GameObject.FindGameObjectWithTag("DormitoryObj").GetComponent<GameManager>();
+			GetFromManager(gm);
 			
 			Destroy(GameObject.FindGameObjectWithTag("DormitoryObj"));
 			
