@@ -153,7 +153,7 @@ public class PianistUIManager : MonoBehaviour
         TxtTimer.text = manager.Timer + "s";
         TxtScore.text = manager.Score + " / " + manager.MinScore;
         Vector3 localScale = TimerObj.transform.localScale;
-        localScale.x = (float)manager.Timer * 3 / maxTimer;
+        localScale.x = manager.Timer * 3 / maxTimer;
         TimerObj.transform.localScale = localScale;
 
         StartCoroutine(HowToPlayQuestion1());
@@ -175,7 +175,7 @@ public class PianistUIManager : MonoBehaviour
             TxtTimer.text = manager.Timer + " s";
             TxtScore.text = manager.Score + " / " + manager.MinScore;
             Vector3 localScale = TimerObj.transform.localScale;
-            localScale.x = (float)manager.Timer * 3 / maxTimer;
+            localScale.x = manager.Timer * 3 / maxTimer;
             TimerObj.transform.localScale = localScale;
         }
     }
@@ -225,7 +225,7 @@ public class PianistUIManager : MonoBehaviour
 
     private IEnumerator WaitForPause()
     {
-        tempTime = (float)manager.Timer;
+        tempTime = manager.Timer;
         manager.Status = "PauseMode";
         
         TxtTimer.text = tempTime + " s";
