@@ -115,10 +115,8 @@ public class WaterCaliber : MonoBehaviour {
 			    manager.Status == "InGameMode") {
 				int randNum1 = Random.Range (0, 2);
 				int randNum2 = Random.Range (0, 2);
-				float randXSpeed = 0f;
-				float randYSpeed = 0f;
-				randXSpeed = Random.Range (0.0f, 0.05f);
-				randYSpeed = Random.Range (0.0f, 0.05f);
+				float randXSpeed = Random.Range (0.0f, 0.05f);
+				float randYSpeed = Random.Range (0.0f, 0.05f);
 				if (randNum1 == 1) {
 					randXSpeed *= -1;
 				}
