@@ -10,12 +10,12 @@ public class RightBtnPrototypeScript : MonoBehaviour {
 	void Start () {
 		if (GameObject.FindGameObjectWithTag("BlockAObj") && GameObject.FindGameObjectWithTag("BlockAObj").GetComponent<BlockManager> ().IsActive)
 						manager = GameObject.FindGameObjectWithTag("BlockAObj").GetComponent<BlockManager> ();
-				else if (GameObject. FindGameObjectWithTag ("BlockBObj") && GameObject. FindGameObjectWithTag ("BlockBObj").GetComponent<BlockManager> ().IsActive)
-						manager = GameObject. FindGameObjectWithTag ("BlockBObj").GetComponent<BlockManager> ();
-				else if (GameObject. FindGameObjectWithTag ("BlockCObj") && GameObject. FindGameObjectWithTag ("BlockCObj").GetComponent<BlockManager> ().IsActive)		
-						manager = GameObject. FindGameObjectWithTag ("BlockCObj").GetComponent<BlockManager> ();
-				else if (GameObject. FindGameObjectWithTag ("BlockDObj") && GameObject. FindGameObjectWithTag ("BlockDObj").GetComponent<BlockManager> ().IsActive)		
-						manager = GameObject. FindGameObjectWithTag ("BlockDObj").GetComponent<BlockManager> ();
+				else if (GameObject.FindGameObjectWithTag ("BlockBObj") && GameObject.FindGameObjectWithTag ("BlockBObj").GetComponent<BlockManager> ().IsActive)
+						manager = GameObject.FindGameObjectWithTag ("BlockBObj").GetComponent<BlockManager> ();
+				else if (GameObject.FindGameObjectWithTag ("BlockCObj") && GameObject.FindGameObjectWithTag ("BlockCObj").GetComponent<BlockManager> ().IsActive)		
+						manager = GameObject.FindGameObjectWithTag ("BlockCObj").GetComponent<BlockManager> ();
+				else if (GameObject.FindGameObjectWithTag ("BlockDObj") && GameObject.FindGameObjectWithTag ("BlockDObj").GetComponent<BlockManager> ().IsActive)		
+						manager = GameObject.FindGameObjectWithTag ("BlockDObj").GetComponent<BlockManager> ();
 				else if (GameObject.FindGameObjectWithTag("ApartementObj") && 
 						GameObject.FindGameObjectWithTag("ApartementObj").GetComponent<BlockManager>().IsActive) 
 						manager = GameObject.FindGameObjectWithTag("ApartementObj").GetComponent<BlockManager>();

@@ -1,5 +1,5 @@
-using System. Collections;
-using System. Collections. Generic;
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AccountantAudioManager: MonoBehaviour {
@@ -11,9 +11,9 @@ public class AccountantAudioManager: MonoBehaviour {
 	ValidClip;
 
 	public void PlaySound(AudioClip clip) {
-		for(int i = 0; i < SoundSrc.Length; i ++) {
-			if(!SoundSrc[i]. isPlaying) {
-				SoundSrc[i]. PlayOneShot(clip);
+		for(int i = 0; i < SoundSrc.Length; i++) {
+			if(!SoundSrc[i].isPlaying) {
+				SoundSrc[i].PlayOneShot(clip);
 				break;
 			}
 		}

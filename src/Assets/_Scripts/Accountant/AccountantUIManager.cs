@@ -1,8 +1,8 @@
-using System. Collections;
-using System. Collections. Generic;
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine. UI;
-using UnityEngine. SceneManagement;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 
 public class AccountantUIManager: MonoBehaviour {
 
@@ -86,7 +86,7 @@ public class AccountantUIManager: MonoBehaviour {
 	}
 
 	void Start() {
-		manager = GameObject. FindGameObjectWithTag("AccountantMinigameManager"). GetComponent<AccountMinigameManager>();
+		manager = GameObject.FindGameObjectWithTag("AccountantMinigameManager").GetComponent<AccountMinigameManager>();
 
 		HowToPlayAnimationDescription.gameObject.SetActive(false);
 		Question.SetActive(false);
@@ -113,7 +113,7 @@ public class AccountantUIManager: MonoBehaviour {
 				SmallPaper.GetComponent<Animator>().enabled = true;
 				SmallPaper.GetComponent<Animator>().SetTrigger("Drag");
 
-				manager.Valid ++;
+				manager.Valid++;
 				StartCoroutine(HowToPlayDescription3());
 			} else if(CorrectBtn.IsChosen && !isCorrectBtnAnim) {
 				isCorrectBtnAnim = true;
@@ -135,7 +135,7 @@ public class AccountantUIManager: MonoBehaviour {
 			manager.GetComponent<TemplateGameManager>().VolumeMusic = manager.UiManager.SliderMusic.value;
 			manager.GetComponent<TemplateGameManager>().VolumeSound = manager.UiManager.SliderSound.value;
 			manager.AudioManager.MusicSrc.volume = manager.GetComponent<TemplateGameManager>().VolumeMusic;
-			for(int i = 0; i < manager.AudioManager.SoundSrc.Length; i ++) {
+			for(int i = 0; i < manager.AudioManager.SoundSrc.Length; i++) {
 				manager.AudioManager.SoundSrc[i].volume = manager.GetComponent<TemplateGameManager>().VolumeSound;
 			}
 		}
@@ -255,7 +255,7 @@ public class AccountantUIManager: MonoBehaviour {
 		HowToPlayAnimationDescription.SetTrigger("FadeIn");
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[0];
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -278,7 +278,7 @@ public class AccountantUIManager: MonoBehaviour {
 		HowToPlayAnimationDescription.SetTrigger("FadeIn");
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[1];
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -308,7 +308,7 @@ public class AccountantUIManager: MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[2];
 		TxtAnimationDescription.text = string.Empty;
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -337,7 +337,7 @@ public class AccountantUIManager: MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[3];
 		TxtAnimationDescription.text = string.Empty;
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -360,7 +360,7 @@ public class AccountantUIManager: MonoBehaviour {
 		Paper.gameObject.SetActive(false);
 		string temp = DescriptionText[4];
 		TxtAnimationDescription.text = string.Empty;
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -391,7 +391,7 @@ public class AccountantUIManager: MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[5];
 		TxtAnimationDescription.text = string.Empty;
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -423,7 +423,7 @@ public class AccountantUIManager: MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		string temp = DescriptionText[6];
 		TxtAnimationDescription.text = string.Empty;
-		for(int i = 0; TxtAnimationDescription.text != temp; i ++) {
+		for(int i = 0; TxtAnimationDescription.text != temp; i++) {
 			TxtAnimationDescription.text += temp[i];
 			yield return new WaitForSeconds(textSpeed);
 		}
@@ -458,7 +458,7 @@ public class AccountantUIManager: MonoBehaviour {
 
 		Question.SetActive(true);
 		FadeUIBackground.SetTrigger("FadeOut");
-		Question.transform. FindChild("Description"). GetComponent<Text>(). text = "Do you still want to learn the tutorial?";
+		Question.transform.FindChild("Description").GetComponent<Text>().text = "Do you still want to learn the tutorial?";
 
 		yield return new WaitForSeconds(1);
 		manager.Status = "HowToPlayQuestionMode";
@@ -573,7 +573,7 @@ public class AccountantUIManager: MonoBehaviour {
 		BlackBox.SetTrigger("HalfLastFadeIn");
 		yield return new WaitForSeconds(1);
 
-		GameObject.Find("EventSystem"). SetActive(false);
-		SceneManager.LoadSceneAsync("BlockD", LoadSceneMode. Additive);
+		GameObject.Find("EventSystem").SetActive(false);
+		SceneManager.LoadSceneAsync("BlockD", LoadSceneMode.Additive);
 	}
 }

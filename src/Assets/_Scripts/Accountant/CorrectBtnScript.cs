@@ -1,5 +1,5 @@
-using System. Collections;
-using System. Collections. Generic;
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class CorrectBtnScript: MonoBehaviour {
@@ -19,11 +19,11 @@ public class CorrectBtnScript: MonoBehaviour {
 	}
 
 	void Start() {
-		manager = GameObject. FindGameObjectWithTag("AccountantMinigameManager"). GetComponent<AccountMinigameManager>();
+		manager = GameObject.FindGameObjectWithTag("AccountantMinigameManager").GetComponent<AccountMinigameManager>();
 	}
 
 	void OnMouseDown() {
-		if(Application.platform == RuntimePlatform. WindowsPlayer || Application.platform == RuntimePlatform. WSAPlayerX64 || Application.platform == RuntimePlatform. WSAPlayerX86 || Application.platform == RuntimePlatform. WindowsEditor) {
+		if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64 || Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
 			if(manager.Status == "HowToPlayDescriptionMode" && manager.UiManager.IsBtnEnable && manager.UiManager.IsAvailableClickCorrect) {
 				isChosen = true;
 				GetComponent<SpriteRenderer>().color = tempCol;

@@ -1,5 +1,5 @@
-using System. Collections;
-using System. Collections. Generic;
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SmallPaperScript: MonoBehaviour {
@@ -19,11 +19,11 @@ public class SmallPaperScript: MonoBehaviour {
 	}
 
 	void Start() {
-		manager = GameObject. FindGameObjectWithTag("AccountantMinigameManager"). GetComponent<AccountMinigameManager>();
+		manager = GameObject.FindGameObjectWithTag("AccountantMinigameManager").GetComponent<AccountMinigameManager>();
 	}
 
 	void OnMouseDown() {
-		if(Application.platform == RuntimePlatform. WindowsPlayer || Application.platform == RuntimePlatform. WSAPlayerX64 || Application.platform == RuntimePlatform. WSAPlayerX86 || Application.platform == RuntimePlatform. WindowsEditor) {
+		if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64 || Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
 			if((manager.UiManager.IsSmallPaperAvailable && manager.Status == "HowToPlayDescriptionMode") || (manager.Status == "InGameMode" && !manager.IsSmallPaperDrag)) {
 				startTouchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				startPos = transform.localPosition;
@@ -32,7 +32,7 @@ public class SmallPaperScript: MonoBehaviour {
 	}
 
 	void OnMouseDrag() {
-		if(Application.platform == RuntimePlatform. WindowsPlayer || Application.platform == RuntimePlatform. WSAPlayerX64 || Application.platform == RuntimePlatform. WSAPlayerX86 || Application.platform == RuntimePlatform. WindowsEditor) {
+		if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64 || Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
 			if((manager.UiManager.IsSmallPaperAvailable && manager.Status == "HowToPlayDescriptionMode") || (manager.Status == "InGameMode" && !manager.IsSmallPaperDrag)) {
 				Vector3 mouseOnWorld = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				Vector3 touchSum = startPos + (mouseOnWorld - startTouchPos);
@@ -56,7 +56,7 @@ public class SmallPaperScript: MonoBehaviour {
 	}
 
 	void OnMouseUp() {
-		if(Application.platform == RuntimePlatform. WindowsPlayer || Application.platform == RuntimePlatform. WSAPlayerX64 || Application.platform == RuntimePlatform. WSAPlayerX86 || Application.platform == RuntimePlatform. WindowsEditor) {
+		if(Application.platform == RuntimePlatform.WindowsPlayer || Application.platform == RuntimePlatform.WSAPlayerX64 || Application.platform == RuntimePlatform.WSAPlayerX86 || Application.platform == RuntimePlatform.WindowsEditor) {
 			if((manager.UiManager.IsSmallPaperAvailable && manager.Status == "HowToPlayDescriptionMode") || (manager.Status == "InGameMode" && !manager.IsSmallPaperDrag)) {
 				if(!isCollide) {
 					Vector3 tempPos = transform.localPosition;
@@ -70,14 +70,14 @@ public class SmallPaperScript: MonoBehaviour {
 
 	void OnTouchDown() {
 		if((manager.UiManager.IsSmallPaperAvailable && manager.Status == "HowToPlayDescriptionMode") || (manager.Status == "InGameMode" && !manager.IsSmallPaperDrag)) {
-			startTouchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0). position);
+			startTouchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 			startPos = transform.localPosition;
 		}
 	}
 
 	void OnTouchStay() {
 		if((manager.UiManager.IsSmallPaperAvailable && manager.Status == "HowToPlayDescriptionMode") || (manager.Status == "InGameMode" && !manager.IsSmallPaperDrag)) {
-			Vector3 touchMoved = Camera.main.ScreenToWorldPoint(Input.GetTouch(0). position);
+			Vector3 touchMoved = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 			Vector3 touchSum = startPos + (touchMoved - startTouchPos);
 			if(touchSum.x > startPos.x && touchSum.y > startPos.y) {
 				transform.localPosition = touchSum;
