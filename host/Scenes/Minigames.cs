@@ -1,4 +1,4 @@
-// Stands in for the parts that the six minigame scene files (Minigames7-9) build alike for their UI managers: the
+// Stands in for the parts that the six minigame scene files build alike for their UI managers: the
 // how-to-play question, the description page, the panel the tutorial is typed on, the tutorial's next buttons, the
 // game over panel and the pause menu. The six scripts name these parts' fields and methods alike, so each helper
 // sets the UI manager's fields by their names, as the scene's inspector does; where a script names them otherwise,

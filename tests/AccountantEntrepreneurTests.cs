@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DreamLife.Tests
 {
-	public class Minigames9Tests
+	public class AccountantEntrepreneurTests
 	{
 		/// <summary>An Employee's save in BlockD at 8:00, standing beside a work door; walks onto it and enters.</summary>
 		static Play EnterFromBlockD(string door)

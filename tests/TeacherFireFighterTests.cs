@@ -7,7 +7,7 @@ using Xunit;
 
 namespace DreamLife.Tests
 {
-	public class Minigames7Tests
+	public class TeacherFireFighterTests
 	{
 		const float TeacherDoor = -2.85f, FireFighterDoor = 1.724f;
 

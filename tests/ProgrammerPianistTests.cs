@@ -5,7 +5,7 @@ using Xunit;
 
 namespace DreamLife.Tests
 {
-	public class Minigames8Tests
+	public class ProgrammerPianistTests
 	{
 		static Play Employee(string block)
 		{
@@ -17,7 +17,7 @@ namespace DreamLife.Tests
 		// Walks left to the work door, enters and answers No to "learn how to play?"; the game starts 3 s later.
 		const string ToProgrammer = "key A hold 0.5\npress ClickEnter\nwait 5\npress ClickNoQuestionButton\nwait 3.5";
 		const string ToPianist = "key A hold 1.2\npress ClickEnter\nwait 5\npress ClickNoQuestionButton\nwait 5";
-		// The pianist's song (host/Scenes/Minigames8.cs): a tone every 0.8 s on Q W E W ..., the first 5 s after No.
+		// The pianist's song (host/Scenes/ProgrammerPianist.cs): a tone every 0.8 s on Q W E W ..., the first 5 s after No.
 		static readonly string[] Song = { "Q", "W", "E", "W" };
 
 		static string PlaySong(int tones)
