@@ -211,7 +211,7 @@ public class EnterButtonScript : MonoBehaviour {
 					}
 				} else {
 					manager.IsActive = false;
-					if (nextScene == "Apartement" || nextScene == "SchoolHall" || nextScene == "Dormitory" | nextScene == "Classroom") {
+					if (nextScene == "Apartement" || nextScene == "SchoolHall" || nextScene == "Dormitory" || nextScene == "Classroom") {
 						StartCoroutine (ChangeSceneAnim (false));
 					} else {
 						StartCoroutine (ChangeSceneAnim (true));
